@@ -399,7 +399,7 @@ namespace ConfigTool_Tools
         {
             StartAddress = uint.MaxValue;
             EndAddress = 0;
-            ushort upper = 0;
+            uint upper = 0;
             ushort address = 0;
             foreach (string str in intelhexfile)
             {
@@ -410,29 +410,27 @@ namespace ConfigTool_Tools
                     {
                         address = GetAddress(str);
                         byte size = GetSize(str);
-                        if (StartAddress > (uint) ((upper << 0x10) | address))
+                        if (StartAddress > (uint) (upper + address))
                         {
-                            StartAddress = (uint) ((upper << 0x10) | address);
+                            StartAddress = (uint) (upper + address);
                         }
-                        if (EndAddress < (uint) (((upper << 0x10) | address) + size))
+                        if (EndAddress < (uint) ((upper + address) + size))
                         {
-                            EndAddress = (uint) (((upper << 0x10) | address) + size);
+                            EndAddress = (uint) ((upper + address) + size);
                             break;
                         }
                         break;
                     }
                     case RecordType.ExtSegmentAddressRecord_02:
                     {
-                        upper = GetDataWord(str, 0);
-                        // A segment base is multiplied by 16 within a ushort, so its high nibble
-                        // is lost.
-                        upper = (ushort) (upper*0x10);
+                        // The segment base is the segment times 16.
+                        upper = (uint) GetDataWord(str, 0)*0x10;
                         address = 0;
                         break;
                     }
                     case RecordType.ExtLinearAddressRecord_04:
                     {
-                        upper = GetDataWord(str, 0);
+                        upper = (uint) GetDataWord(str, 0) << 0x10;
                         address = 0;
                         break;
                     }
@@ -459,7 +457,7 @@ namespace ConfigTool_Tools
             // Without data records the footprint gives 0 minus uint.MaxValue, which wraps to a
             // 1-byte array.
             byte[] array = new byte[(endAddress) - startAddress];
-            ushort upper = 0;
+            uint upper = 0;
             ushort address = 0;
             foreach (string str in hexfile)
             {
@@ -469,18 +467,18 @@ namespace ConfigTool_Tools
                     {
                         address = GetAddress(str);
                         byte[] bytes = ExtractDatafield(str);
-                        int offset = (int) (((upper << 0x10) | address) - (long) startAddress);
+                        int offset = (int) ((upper + address) - (long) startAddress);
                         Array.Copy(bytes, 0, array, offset, bytes.Length);
                         break;
                     }
                     case RecordType.ExtSegmentAddressRecord_02:
                     {
-                        upper = (ushort) ((GetDataWord(str, 0))*0x10);
+                        upper = (uint) GetDataWord(str, 0)*0x10;
                         break;
                     }
                     case RecordType.ExtLinearAddressRecord_04:
                     {
-                        upper = GetDataWord(str, 0);
+                        upper = (uint) GetDataWord(str, 0) << 0x10;
                         break;
                     }
                     case RecordType.StartLinearAddressRecord_05:

@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests under Mono; starts Xvfb when DISPLAY is unset.
+set -e
+cd "$(dirname "$0")"
+dotnet build tests/ConfigTool.Tests/ConfigTool.Tests.csproj -nologo -v q
+if [ -z "$DISPLAY" ]; then
+  Xvfb :91 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
+  xvfb=$!
+  trap 'kill $xvfb' EXIT
+  export DISPLAY=:91
+  sleep 1
+fi
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+cd tests/ConfigTool.Tests/bin/Debug/net48
+set +e
+MONO_IOMAP=all mono "$runner" ConfigTool.Tests.dll -noshadow "$@" | tee /tmp/configtool-tests.log
+rc=${PIPESTATUS[0]}
+sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p' /tmp/configtool-tests.log |
+  awk '{ print $1 - $2 - $3 - $4 " passed, " $2 + $3 " failed, " $4 " skipped" }'
+exit $rc
