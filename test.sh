@@ -2,14 +2,10 @@
 # Builds everything and runs all tests under Mono; starts Xvfb when DISPLAY is unset.
 set -e
 cd "$(dirname "$0")"
-dotnet build tests/ConfigTool.Tests/ConfigTool.Tests.csproj -nologo -v q
 if [ -z "$DISPLAY" ]; then
-  Xvfb :91 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &
-  xvfb=$!
-  trap 'kill $xvfb' EXIT
-  export DISPLAY=:91
-  sleep 1
+  exec xvfb-run -a -s "-screen 0 1280x1024x24" "$0" "$@"
 fi
+dotnet build tests/ConfigTool.Tests/ConfigTool.Tests.csproj -nologo -v q
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 cd tests/ConfigTool.Tests/bin/Debug/net48
 set +e

@@ -3,7 +3,7 @@
 /// CallingConvention is given, so strings are marshalled as ANSI and calls use the platform default
 /// convention; the native exports must match both.
 /// </summary>
-internal sealed class IspBridge
+internal sealed partial class IspBridge
 {
     private uint startAddress;
     private uint endAddress;

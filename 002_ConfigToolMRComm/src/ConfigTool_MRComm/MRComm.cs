@@ -69,6 +69,42 @@ namespace ConfigTool_MRComm
             /// Fehler beim Schreiben auf dem Gerät
             /// </summary>
             WriteError,
+            /// <summary>
+            /// Gerät hat ein anderes Modell
+            /// </summary>
+            ModelMismatch,
+            /// <summary>
+            /// Gerät kann nur gelesen werden
+            /// </summary>
+            DeviceReadOnlyMode,
+            /// <summary>
+            /// Gerät unterstützt den Lesebefehl nicht
+            /// </summary>
+            DeviceDoesNotSupportReadCmd,
+            /// <summary>
+            /// Gerät antwortet nicht
+            /// </summary>
+            DeviceNotResponding,
+            /// <summary>
+            /// Schnittstelle existiert nicht
+            /// </summary>
+            PortIsNotExisted,
+            /// <summary>
+            /// Schnittstelle wird schon benutzt
+            /// </summary>
+            PortIsbeUsed,
+            /// <summary>
+            /// Gerät existiert nicht
+            /// </summary>
+            DeviceIsNotExisted,
+            /// <summary>
+            /// = NoError
+            /// </summary>
+            Success = NoError,
+            /// <summary>
+            /// = Pending
+            /// </summary>
+            PendingTimeOut = Pending,
 
 
         }
@@ -728,7 +764,7 @@ namespace ConfigTool_MRComm
         #region Open old Project
         /// <summary>
         /// Loads the given assembly from the application folder and calls
-        /// LegacyLoader.OpenOldProject by reflection. Any exception (missing file, missing type,
+        /// SyviNix.Legacy.LoadMe by reflection. Any exception (missing file, missing type,
         /// wrong return type) gives false with all outputs null.
         /// </summary>
         public bool OpenOldProject(string legacyDll, string filepath, out byte[] apdInfo, out byte[] irCodes, out byte[] apdKeys, out byte[] apdKeysRem, out byte[] irCodeKeys)
@@ -742,9 +778,9 @@ namespace ConfigTool_MRComm
                 irCodeKeys = null;
 
                 Assembly asm = Assembly.LoadFrom(PathFinder.CurrentPath + "\\" + legacyDll);
-                Type type = asm.GetType("ConfigTool_MRComm.LegacyLoader");
+                Type type = asm.GetType("SyviNix.Legacy");
                 object classInstance = Activator.CreateInstance(type);
-                System.Reflection.MethodInfo MI1 = type.GetMethod("OpenOldProject");
+                System.Reflection.MethodInfo MI1 = type.GetMethod("LoadMe");
 
                 // The out values are passed through the parameter array; Invoke writes the results
                 // of out parameters back into it, so they are read from param after the call.
@@ -1314,8 +1350,8 @@ namespace ConfigTool_MRComm
                 if ((EndAddress_FlashMemory - iAddress) < writeTransferSize)
                 {
                     // The shortened size is 433663 (EndAddress_FlashMemory) minus the current
-                    // address, so the block written here stops one byte before the end address.
-                    writeTransferSize = (int)(433663 - iAddress);
+                    // address plus one, so the block written here ends at the end address.
+                    writeTransferSize = (int)(433663 - iAddress + 1);
                     reducedSize = true;
                 }
 
