@@ -9,7 +9,7 @@ using ConfigTool_Lib.Conditions;
 using ConfigTool_Lib.Settings;
 using ConfigTool_Lib.Parsers;
 
-internal sealed class DatabaseContext {
+internal sealed partial class DatabaseContext {
     private uint selectedModel;
 
     private ConfigTool_Lib.Database.Database SystemDB;

@@ -70,8 +70,8 @@ internal sealed class DeviceController
 		// Closing reports through the same plain handler that AddOpenedHandler registers, so
 		// "opened" subscribers are also told about a close.
 		this.mrComm.OnClose += this.onCommEvent;
-		this.mrComm.OnReadUserpage += this.mrComm_OnReadUserpage;
-		this.mrComm.OnReadAPDInfo += this.mrComm_OnReadAPDInfo;
+		this.mrComm.OnReadUserpage += this.mrComm_OnReadAPDInfo;
+		this.mrComm.OnReadAPDInfo += this.mrComm_OnReadUserpage;
 		this.mrComm.OnReadAPDKeys += this.mrComm_OnReadAPDKeys;
 		this.mrComm.OnReadAPDRemappedKeys += this.mRComm_OnReadAPDRemappedKeys;
 		this.mrComm.OnReadIRCodeAddresses += this.mrComm_OnReadIRCodeAddresses;
@@ -775,7 +775,7 @@ internal sealed class DeviceController
 	{
 		return this.zones;
 	}
-	public void SetZones(List<ZoneInfo> zones)
+	public void SetDevices(List<ZoneInfo> zones)
 	{
 		this.zones = zones;
 	}
@@ -783,7 +783,7 @@ internal sealed class DeviceController
 	{
 		return this.irInfos;
 	}
-	public void SetIrInfos(List<IRInfo> irInfo)
+	public void SetDevices(List<IRInfo> irInfo)
 	{
 		this.irInfos = irInfo;
 	}
@@ -1765,7 +1765,7 @@ internal sealed class DeviceController
 		}
 	}
 	/// <summary>
-	/// Read chain: user page, APD keys, remapped keys, IR code addresses, IR codes, reported as
+	/// Read chain (MRComm.OnReadAPDInfo): APD info, APD keys, remapped keys, IR code addresses, IR codes, reported as
 	/// steps 1..5. Each success starts the next read, and a failure stops the chain at that step.
 	/// </summary>
 	private void mrComm_OnReadUserpage(MRComm.CommError e, string s, byte[] userpageConfig)

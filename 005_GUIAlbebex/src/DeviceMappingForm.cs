@@ -94,6 +94,9 @@ public sealed partial class DeviceMappingForm : BasePanel
         FillDeviceLists(deviceList, false);
 
         RFDevice rfDev = device.BaseDevice;
+        // Built before the base selection, so the SelectedIndexChanged handler sets the base of
+        // this copy and not of the mix device last applied, which is in the device list.
+        _mixDevice = new RFMixDevice(device);
         for (int i = 0; i < cmbBaseDevice.Items.Count; i++)
         {
             // The type check skips the trailing browse entry.
@@ -103,9 +106,6 @@ public sealed partial class DeviceMappingForm : BasePanel
                 break;
             }
         }
-        // Built after the base selection. The SelectedIndexChanged handler creates or edits
-        // _mixDevice, so it acts on the previous object rather than on this one.
-        _mixDevice = new RFMixDevice(device);
         pnlTargetRFSlot.ClearSelection();
         pnlTargetRFSlot.AssignBlueKeys(_mixDevice.GetMainMRKeys());
         pnlTargetRFSlot.AssignRedKeys(_mixDevice.GetMappedMRKeys());
@@ -409,7 +409,7 @@ public sealed partial class DeviceMappingForm : BasePanel
 
             // The macro entry is matched by its title. It swaps the key panel for the macro list
             // without starting a browse. Reload needs an IR device, so it is disabled here.
-            if( selectedItem.GetTitle( ) == MACRO_BROWSE )
+            if( selectedItem.ToString( ) == MACRO_BROWSE )
             {
                 pnlMRKeys.Visible = false;
                 cmbBaseMacro.Visible = true;

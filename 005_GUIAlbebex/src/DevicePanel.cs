@@ -44,11 +44,11 @@ public sealed class DevicePanel : BasePanel
 		InitializeComponent();
 
 		lib = configLib;
-		sideMenu.im(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text009(), true, true);
-		sideMenu.im(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text010(), true, false);
-		sideMenu.im(SideMenu.MenuItem.MenuButton3, LocalizedStrings.Text011(), true, false);
-		sideMenu.im(SideMenu.MenuItem.MenuButton4, string.Empty, false, false);
-		sideMenu.im(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
+		sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text009(), true, true);
+		sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text010(), true, false);
+		sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton3, LocalizedStrings.Text011(), true, false);
+		sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton4, string.Empty, false, false);
+		sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
 
 		// Both library events bind to the OnLibOperationDone overload whose signature matches. The
 		// list reloads only on LibErrorCode.OK.
@@ -63,7 +63,7 @@ public sealed class DevicePanel : BasePanel
 		deviceSelection.AddDeviceSelectedHandler(new DeviceSelectionForm.DeviceSelectedHandler(DeleteDevice));
 		deviceSelection.AddDeviceChosenHandler(new DeviceSelectionForm.DeviceChosenHandler(EditMixDevice));
 		deviceSelection.AddDeviceConfiguredHandler(new DeviceSelectionForm.DeviceConfiguredHandler(ApplyDeviceName));
-		deviceSelection.me(new BasePanel.BaseHandler(OnChildChanged));
+		deviceSelection.RegisterHandler(new BasePanel.BaseHandler(OnChildChanged));
 		deviceSelection.Visible = true;
 
 		deviceInfo = new DeviceInfoPanel();
@@ -74,7 +74,7 @@ public sealed class DevicePanel : BasePanel
 		deviceMapping.AddMixDeviceChanged(new DeviceMappingForm.MixDeviceChangedHandler(OnMixDeviceChanged));
 		deviceMapping.AddRfNoneSelected(new DeviceMappingForm.RfNoneSelectedHandler(CreateDefaultRfDevice));
 		deviceMapping.AddIrNoneSelected(new DeviceMappingForm.IrNoneSelectedHandler(RequestIrDevice));
-		deviceMapping.me(new BasePanel.BaseHandler(OnChildChanged));
+		deviceMapping.RegisterHandler(new BasePanel.BaseHandler(OnChildChanged));
 
 		// All three child views share contentPanel, and only their Visible flags decide which one
 		// shows.
@@ -191,7 +191,7 @@ public sealed class DevicePanel : BasePanel
 				OnChildChanged();
 				// Once the message closes, OnMixDeviceMessageClosed forces the device list, even
 				// if it is already the selected item.
-				InfoPanel.hz(this, mixCreatedMessage, 2000, new InfoPanel.ResultCallback(OnMixDeviceMessageClosed), null);
+				InfoPanel.ShowMessage(this, mixCreatedMessage, 2000, new InfoPanel.ResultCallback(OnMixDeviceMessageClosed), null);
 			}
 		}
 	}
@@ -267,17 +267,17 @@ public sealed class DevicePanel : BasePanel
 		// match it.
 		if (macroAffected && mixAffected)
 		{
-			InfoPanel.hz(this, LocalizedStrings.Text229(), MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDeleteConfirmed), device);
+			InfoPanel.ShowMessage(this, LocalizedStrings.Text229(), MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDeleteConfirmed), device);
 			return;
 		}
 		if (macroAffected)
 		{
-			InfoPanel.hz(this, LocalizedStrings.Text226(), MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDeleteConfirmed), device);
+			InfoPanel.ShowMessage(this, LocalizedStrings.Text226(), MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDeleteConfirmed), device);
 			return;
 		}
 		if (mixAffected)
 		{
-			InfoPanel.hz(this, LocalizedStrings.Text236(), MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDeleteConfirmed), device);
+			InfoPanel.ShowMessage(this, LocalizedStrings.Text236(), MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDeleteConfirmed), device);
 			return;
 		}
 
@@ -313,7 +313,7 @@ public sealed class DevicePanel : BasePanel
 				deviceSelection.Visible = false;
 				deviceMapping.ShowRfMixDevice((RFMixDevice)device, lib.DeviceList);
 				deviceMapping.Visible = true;
-				sideMenu.im(SideMenu.MenuItem.MenuButton3);
+				sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton3);
 			}
 		}
 	}
@@ -323,13 +323,13 @@ public sealed class DevicePanel : BasePanel
 	{
 		switch (deviceMapping.GetMappingMode())
 		{
-			case DeviceMappingForm.MappingMode.AddNew:
+			case DeviceMappingForm.MappingMode.Add:
 				lib.AddDevice(value);
 				break;
 			// Replaces the list entry that equals the device opened in EditMixDevice. If no entry
 			// matches, nothing is replaced and RaiseHandler is not called, but the device list is
 			// still shown.
-			case DeviceMappingForm.MappingMode.AddAfterNew:
+			case DeviceMappingForm.MappingMode.Edit:
 				for (int i = 0; i < lib.DeviceList.Count; i++)
 				{
 					if (lib.DeviceList[i].Equals(editedMixDevice))
@@ -410,7 +410,7 @@ public sealed class DevicePanel : BasePanel
 		// OnDiscardConfirmed, so a caller that gets false must not go on with its action.
 		if (deviceMapping.IsCommitAllowed() == false)
 		{
-			InfoPanel.hz(this, unsavedChangesMessage, MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDiscardConfirmed), value);
+			InfoPanel.ShowMessage(this, unsavedChangesMessage, MessageBoxButtons.YesNo, new InfoPanel.ResultCallback(OnDiscardConfirmed), value);
 			return false;
 		}
 		return true;
@@ -419,7 +419,7 @@ public sealed class DevicePanel : BasePanel
 	//called if another window is accessed from menu window
 	private void SelectMenu(SideMenu.MenuItem value, bool forceNextWindow)
 	{
-		if (InfoPanel.azl() == true)
+		if (InfoPanel.IsOpen() == true)
 		{
 			return;
 		}
@@ -436,7 +436,7 @@ public sealed class DevicePanel : BasePanel
 		// reload the list after changes.
 		if (forceNextWindow == false)//functionality to check if same click occured
 		{
-			if (sideMenu.azn() == value)
+			if (sideMenu.GetSelectedMenuButton() == value)
 			{
 				return;
 			}
@@ -445,7 +445,7 @@ public sealed class DevicePanel : BasePanel
 		switch (value)
 		{
 			case SideMenu.MenuItem.MenuButton1:
-				sideMenu.im(SideMenu.MenuItem.MenuButton1);
+				sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton1);
 				deviceSelection.LoadDevices(lib.DeviceList, lib.MaxDevicesReached());
 				deviceSelection.Visible = true;
 
@@ -455,7 +455,7 @@ public sealed class DevicePanel : BasePanel
 				break;
 
 			case SideMenu.MenuItem.MenuButton2:
-				sideMenu.im(SideMenu.MenuItem.MenuButton2);
+				sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton2);
 				deviceInfo.LoadRfDevices(lib.DeviceList);
 				deviceInfo.Visible = true;
 
@@ -465,7 +465,7 @@ public sealed class DevicePanel : BasePanel
 				break;
 
 			case SideMenu.MenuItem.MenuButton3:
-				sideMenu.im(SideMenu.MenuItem.MenuButton3);
+				sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton3);
 				deviceMapping.ShowDeviceList(lib.DeviceList, lib.MaxDevicesReached());
 				deviceMapping.Visible = true;
 
@@ -476,7 +476,7 @@ public sealed class DevicePanel : BasePanel
 
 			// This hides all three child views and shows the overlay over contentPanel instead.
 			case SideMenu.MenuItem.MenuButton5:
-				sideMenu.im(SideMenu.MenuItem.MenuButton5);
+				sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton5);
 				OverlayPanel.Show(contentPanel);
 
 				deviceSelection.Visible = false;
@@ -491,7 +491,7 @@ public sealed class DevicePanel : BasePanel
 	}
 
 	//overriden method to return children
-	public override Control __nccb610ceee42c024bf4b077f()
+	public override Control GetVisibleControl()
 	{
 		// Checked in the order the views were added. With none visible, as under MenuButton5, the
 		// base result is returned.
@@ -509,7 +509,7 @@ public sealed class DevicePanel : BasePanel
 		}
 		else
 		{
-			return base.__nccb610ceee42c024bf4b077f();
+			return base.GetVisibleControl();
 		}
 	}
 
@@ -572,7 +572,7 @@ public sealed class DevicePanel : BasePanel
 		this.sideMenu.Name = ResourceStrings.DecodeString(1055513362);
 		this.sideMenu.Size = new Size(176, 556);
 		this.sideMenu.TabIndex = 0;
-		this.sideMenu.im(new SideMenu.MenuSelectedHandler(SelectMenu));
+		this.sideMenu.AddMenuSelectedHandler(new SideMenu.MenuSelectedHandler(SelectMenu));
 		// 
 		// DevicePanel
 		// 

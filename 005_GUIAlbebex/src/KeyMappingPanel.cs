@@ -400,7 +400,7 @@ public sealed partial class KeyMappingPanel : BasePanel {
             // Entries are told apart by their display text. While macros are shown, targetDevice
             // keeps the last IR device, and restore-default is disabled because it works from
             // targetDevice.
-            if ((textValue.ge() == this.macroText)) {
+            if ((textValue.ToString() == this.macroText)) {
                 this.targetKeyPanel.Visible = false;
                 this.macroListBox.Visible = true;
                 this.restoreDefaultButton.DisableButton();

@@ -267,23 +267,23 @@ public sealed class MacroEditor : BasePanel
 	{
 		switch (type)
 		{
-		case MacroCommandType.PUSH_MAIN_MACRO_KEY:
+		case MacroCommandType.IRCommand:
 			this.lbHeader4.Text = this.nameDevice;
 			this.lbHeader5.Text = this.nameKeyboard;
 			return;
-		case MacroCommandType.POWER_ON:
+		case MacroCommandType.PowerOnRFCommand:
 			this.lbHeader4.Text = string.Empty;
 			this.lbHeader5.Text = string.Empty;
 			return;
-		case MacroCommandType.RELEASE_KEY:
+		case MacroCommandType.RFCommand:
 			this.lbHeader4.Text = string.Empty;
 			this.lbHeader5.Text = string.Empty;
 			return;
-		case MacroCommandType.PUSH_SUB_MACRO_KEY:
+		case MacroCommandType.SourceCommand:
 			this.lbHeader4.Text = string.Empty;
 			this.lbHeader5.Text = string.Empty;
 			return;
-		case MacroCommandType.PUSH_MIDDLE_MACRO_KEY:
+		case MacroCommandType.VolumeCommand:
 			this.lbHeader4.Text = this.nameMiddle;
 			this.lbHeader5.Text = string.Empty;
 			return;

@@ -31,11 +31,11 @@ public sealed class MacroPage : BasePanel {
     public MacroPage(ConfigToolLib model) {
         InitializeComponent();
 
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text008(), true, true);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text007(), true, false);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton3, String.Empty, false, false);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton4, String.Empty, false, false);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text008(), true, true);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text007(), true, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton3, String.Empty, false, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton4, String.Empty, false, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
 
         screen1 = new MacroListPanel();
         screen1.Location = new Point(3, 2);
@@ -151,7 +151,7 @@ public sealed class MacroPage : BasePanel {
         screen3.Visible = true;
 
         screen3.LoadNewMacro(lib.DeviceList, device);
-        subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton2);
+        subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton2);
     }
 
     /// <summary>
@@ -223,12 +223,12 @@ public sealed class MacroPage : BasePanel {
         if (!CanLeaveEditor(state)) {
             return;
         }
-        if (!force && subNavigation1.GetSelectedItem() == state) {
+        if (!force && subNavigation1.GetSelectedMenuButton() == state) {
             return;
         }
         switch (state) {
             case SideMenu.MenuItem.MenuButton1:
-                subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton1);
+                subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton1);
 
                 screen1.SetDevices(lib.DeviceList);
 
@@ -237,7 +237,7 @@ public sealed class MacroPage : BasePanel {
                 OverlayPanel.Hide();
                 break;
             case SideMenu.MenuItem.MenuButton2:
-                subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton2);
+                subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton2);
                 testDevice = null;
                 // Each entry into this view starts a fresh macro and drops any edited device. The
                 // max-reached flag is passed on to the editor.
@@ -249,7 +249,7 @@ public sealed class MacroPage : BasePanel {
             // The overlay covers panel1, and both screens are hidden until another entry hides the
             // overlay.
             case SideMenu.MenuItem.MenuButton5:
-                subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton5);
+                subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton5);
                 OverlayPanel.Show(panel1);
                 screen3.Visible = false;
                 screen1.Visible = false;
@@ -269,14 +269,14 @@ public sealed class MacroPage : BasePanel {
     /// <summary>
     /// The editor is checked first because it is the active screen whenever it is visible.
     /// </summary>
-    public override Control GetVisibleScreen() {
+    public override Control GetVisibleControl() {
         if (screen3.Visible) {
             return screen3;
         }
         if (screen1.Visible) {
             return screen1;
         }
-        return base.GetVisibleScreen();
+        return base.GetVisibleControl();
     }
 
     public override Control GetContentControl() {

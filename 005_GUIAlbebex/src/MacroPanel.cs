@@ -451,7 +451,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(MacroIRCommand.DelayList(), _selectedIRCommand.Delay);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.IR);
+                _commandTypeHandler(MacroCommandType.IRCommand);
             }
         }
         if (command is MacroVolumeCommand)
@@ -467,7 +467,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.Volume);
+                _commandTypeHandler(MacroCommandType.VolumeCommand);
             }
         }
 
@@ -486,7 +486,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.RF);
+                _commandTypeHandler(MacroCommandType.RFCommand);
             }
         }
         if (command is MacroSourceCommand)
@@ -504,7 +504,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.Source);
+                _commandTypeHandler(MacroCommandType.SourceCommand);
             }
         }
 
@@ -518,7 +518,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.PowerOnRF);
+                _commandTypeHandler(MacroCommandType.PowerOnRFCommand);
             }
         }
         // Reached only when the command actually changed. The defaults above are set on the new
@@ -558,7 +558,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(MacroIRCommand.DelayList(), _irCommand.Delay);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.IR);
+                _commandTypeHandler(MacroCommandType.IRCommand);
             }
             return;
         }
@@ -571,7 +571,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.RF);
+                _commandTypeHandler(MacroCommandType.RFCommand);
             }
         }
         if (_command is MacroVolumeCommand)
@@ -583,7 +583,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.Volume);
+                _commandTypeHandler(MacroCommandType.VolumeCommand);
             }
         }
         if (_command is MacroSourceCommand)
@@ -595,7 +595,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.Source);
+                _commandTypeHandler(MacroCommandType.SourceCommand);
             }
         }
         if (_command is MacroPowerOnRFCommand)
@@ -607,7 +607,7 @@ public sealed class MacroPanel : Panel
             _step.SetDelay(null, 0);
             if (_commandTypeHandler != null)
             {
-                _commandTypeHandler(MacroCommandType.PowerOnRF);
+                _commandTypeHandler(MacroCommandType.PowerOnRFCommand);
             }
         }
     }

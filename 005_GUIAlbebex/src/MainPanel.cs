@@ -26,12 +26,12 @@ public sealed class MainPanel : BasePanel
         InitializeComponent();
         configToolLib = configTool;
         configToolLib.OnGetMRemoteInformation += new ConfigTool_Lib.ConfigToolLib.OnGetMRemoteInformationDel(OnMRemoteInformation);
-        sideMenu.im(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text013(), true, true);
-        sideMenu.im(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text012(), true, false);
-        sideMenu.im(SideMenu.MenuItem.MenuButton3, LocalizedStrings.Text014(), false, false);
+        sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text013(), true, true);
+        sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text012(), true, false);
+        sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton3, LocalizedStrings.Text014(), false, false);
         // MenuButton4 gets empty text and both flags false.
-        sideMenu.im(SideMenu.MenuItem.MenuButton4, string.Empty, false, false);
-        sideMenu.im(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
+        sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton4, string.Empty, false, false);
+        sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
         nameDisplayPanel = new NameDisplayPanel();
         nameDisplayPanel.wk(new NameDisplayPanel.NameChangedHandler(OnNameChanged));
         nameDisplayPanel.Visible = true;
@@ -111,15 +111,15 @@ public sealed class MainPanel : BasePanel
         string version;
         // Only a running remote enables MenuButton3 and refreshes the firmware details; any other
         // status gives that button empty text and both flags false.
-        if (status == MRemoteIDs.Status.Running)
+        if (status == MRemoteIDs.Status.AllOK)
         {
-            sideMenu.im(SideMenu.MenuItem.MenuButton3, ResourceStrings.DecodeString(1055508146), true, false);
+            sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton3, ResourceStrings.DecodeString(1055508146), true, false);
             byte major = properties.FwMajor;
             version = major.ToString() + ResourceStrings.DecodeString(1055508159) + properties.FwMinor.ToString();
-            detailsView.SetValues(Name, version, AppConfig.fs());
+            detailsView.SetValues(properties.Name, version, AppConfig.fs());
             return;
         }
-        sideMenu.im(SideMenu.MenuItem.MenuButton3, string.Empty, false, false);
+        sideMenu.SetMenuButton(SideMenu.MenuItem.MenuButton3, string.Empty, false, false);
     }
     public void AddStateChangedListener(MainPanel.StateChangedHandler handler)
     {
@@ -158,13 +158,13 @@ public sealed class MainPanel : BasePanel
     }
     private void SelectMenu(SideMenu.MenuItem menuItem, bool force)
     {
-        // While InfoPanel.azl() is true, no view switch happens at all, even a forced one.
-        if (InfoPanel.azl())
+        // While InfoPanel.IsOpen() is true, no view switch happens at all, even a forced one.
+        if (InfoPanel.IsOpen())
         {
             return;
         }
         // Reselecting the current item is ignored unless forced.
-        if (!force && sideMenu.azn() == menuItem)
+        if (!force && sideMenu.GetSelectedMenuButton() == menuItem)
         {
             return;
         }
@@ -174,28 +174,28 @@ public sealed class MainPanel : BasePanel
         switch (menuItem)
         {
         case SideMenu.MenuItem.MenuButton1:
-            sideMenu.im(SideMenu.MenuItem.MenuButton1);
+            sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton1);
             nameDisplayPanel.Visible = true;
             messagePanel.Visible = false;
             detailsView.Visible = false;
             OverlayPanel.Hide();
             return;
         case SideMenu.MenuItem.MenuButton2:
-            sideMenu.im(SideMenu.MenuItem.MenuButton2);
+            sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton2);
             messagePanel.Visible = true;
             nameDisplayPanel.Visible = false;
             detailsView.Visible = false;
             OverlayPanel.Hide();
             return;
         case SideMenu.MenuItem.MenuButton3:
-            sideMenu.im(SideMenu.MenuItem.MenuButton3);
+            sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton3);
             detailsView.Visible = true;
             nameDisplayPanel.Visible = false;
             messagePanel.Visible = false;
             OverlayPanel.Hide();
             return;
         case SideMenu.MenuItem.MenuButton5:
-            sideMenu.im(SideMenu.MenuItem.MenuButton5);
+            sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton5);
             OverlayPanel.Show(contentPanel);
             detailsView.Visible = false;
             nameDisplayPanel.Visible = false;
@@ -205,7 +205,7 @@ public sealed class MainPanel : BasePanel
             return;
         }
     }
-    public override Control __nccb610ceee42c024bf4b077f()
+    public override Control GetVisibleControl()
     {
         // The order decides which view is returned when more than one is visible. With the overlay
         // showing, none are visible and the base result is used.
@@ -221,7 +221,7 @@ public sealed class MainPanel : BasePanel
         {
             return detailsView;
         }
-        return base.__nccb610ceee42c024bf4b077f();
+        return base.GetVisibleControl();
     }
     public override Control GetContentControl()
     {
@@ -258,7 +258,7 @@ public sealed class MainPanel : BasePanel
         sideMenu.Name = ResourceStrings.DecodeString(1055513362);
         sideMenu.Size = new System.Drawing.Size(176, 556);
         sideMenu.TabIndex = 2;
-        sideMenu.im(new SideMenu.MenuSelectedHandler(OnMenuSelected));
+        sideMenu.AddMenuSelectedHandler(new SideMenu.MenuSelectedHandler(OnMenuSelected));
         AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
         AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         Controls.Add(contentPanel);

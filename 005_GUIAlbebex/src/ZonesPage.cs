@@ -33,15 +33,15 @@ public sealed class ZonesPage : BasePanel {
         lib.OnMRUploadDevicesProgress += new ConfigToolLib.OnMRUploadDevicesProgressDel(lib_DevicesReloaded);
         lib.DeviceUpdated += new ConfigToolLib.DeviceUpdatedDel(lib_DeviceUpdated);
 
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text017(), true, true);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text016(), true, false);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton3, LocalizedStrings.Text015(), true, false);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton4, String.Empty, false, false);
-        subNavigation1.SetItem(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton1, LocalizedStrings.Text017(), true, true);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton2, LocalizedStrings.Text016(), true, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton3, LocalizedStrings.Text015(), true, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton4, String.Empty, false, false);
+        subNavigation1.SetMenuButton(SideMenu.MenuItem.MenuButton5, LocalizedStrings.Text018(), true, false);
 
         hotkeyPanel = new HotkeyConfigPanel();
         hotkeyPanel.AddReorderHandler(new HotkeyConfigPanel.ReorderHandler(moveDevice));
-        hotkeyPanel.AddHandler(new BasePanel.BaseHandler(screen_Changed));
+        hotkeyPanel.RegisterHandler(new BasePanel.BaseHandler(screen_Changed));
 
         zoneSelection = new ZoneSelectionPanel();
         zoneSelection.AddZoneSelectedHandler(new ZoneSelectionPanel.ZoneSelectedHandler(deleteZone));
@@ -125,12 +125,12 @@ public sealed class ZonesPage : BasePanel {
         }
         // Re-selecting the current entry does nothing unless forced. Forcing reloads the view's
         // data.
-        if (!force && subNavigation1.GetSelectedItem() == state) {
+        if (!force && subNavigation1.GetSelectedMenuButton() == state) {
             return;
         }
         switch (state) {
             case SideMenu.MenuItem.MenuButton1:
-                subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton1);
+                subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton1);
                 hotkeyPanel.LoadDevicesAndZones(lib.DeviceList, lib.Zones);
                 hotkeyPanel.Visible = true;
                 zoneSelection.Visible = false;
@@ -138,7 +138,7 @@ public sealed class ZonesPage : BasePanel {
                 OverlayPanel.Hide();
                 break;
             case SideMenu.MenuItem.MenuButton2:
-                subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton2);
+                subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton2);
                 zoneSelection.LoadZones(lib.Zones);
                 zoneSelection.Visible = true;
                 hotkeyPanel.Visible = false;
@@ -146,7 +146,7 @@ public sealed class ZonesPage : BasePanel {
                 OverlayPanel.Hide();
                 break;
             case SideMenu.MenuItem.MenuButton3:
-                subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton3);
+                subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton3);
                 zonePicker.SetZones(lib.Zones, lib.MaxZonesReached());
                 zonePicker.Visible = true;
                 hotkeyPanel.Visible = false;
@@ -154,7 +154,7 @@ public sealed class ZonesPage : BasePanel {
                 OverlayPanel.Hide();
                 break;
             case SideMenu.MenuItem.MenuButton5:
-                subNavigation1.SelectItem(SideMenu.MenuItem.MenuButton5);
+                subNavigation1.SelectMenuButton(SideMenu.MenuItem.MenuButton5);
                 OverlayPanel.Show(panel1);
                 zonePicker.Visible = false;
                 hotkeyPanel.Visible = false;
@@ -180,7 +180,7 @@ public sealed class ZonesPage : BasePanel {
     /// <summary>
     /// At most one screen is visible, so the order of the checks only matters if that changes.
     /// </summary>
-    public override Control GetVisibleScreen() {
+    public override Control GetVisibleControl() {
         if (hotkeyPanel.Visible) {
             return hotkeyPanel;
         }
@@ -190,7 +190,7 @@ public sealed class ZonesPage : BasePanel {
         if (zonePicker.Visible) {
             return zonePicker;
         }
-        return base.GetVisibleScreen();
+        return base.GetVisibleControl();
     }
 
     public override Control GetContentControl() {

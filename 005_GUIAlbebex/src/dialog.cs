@@ -449,7 +449,7 @@ public sealed class TabBar : UserControl
 	{
 		InitializeComponent();
 		BackColor = Color.DimGray;
-		InfoPanel.hz(new InfoPanel.StateCallback(SetTabsLocked));
+		InfoPanel.RegisterLoadingChange(new InfoPanel.StateCallback(SetTabsLocked));
 	}
 
 	/// <summary>

@@ -47,6 +47,57 @@ namespace ConfigTool.Tests
             return apds;
         }
 
+        /// <summary>
+        /// Puts an IR device into APD slot <paramref name="slot"/> with one raw code on each of
+        /// <paramref name="keys"/>. IR devices take the IR rows in the order they are added, and
+        /// their codes lie back to back from the remote's IR code base address, as the remote
+        /// lays them out.
+        /// </summary>
+        public static void AddIrDevice(APDs apds, int slot, string name, params byte[] keys)
+        {
+            SyviNix.Strukturen_auf_MR.IRDevice[] rows = apds.ir_keys_flash.ir_device;
+            int row = 0;
+            uint address = 2147925092u;
+            for (; rows[row].key_info.u16_tag == 0xABCD; row++)
+            {
+                address += 20u + 8u * rows[row].key_info.u16_num_keys;
+            }
+            apds.apd_flash_g.apd_array[slot].u8_mode = MRDefines.APDMode.MRAPDMODE_IR;
+            apds.apd_flash_g.apd_array[slot].psz_name = name.ToCharArray();
+            apds.ir_codes_flash_g.ir_address_array[row, 0] = address + 8u;
+            IRKeyCode[] codes = new IRKeyCode[keys.Length];
+            for (int i = 0; i < keys.Length; i++)
+            {
+                codes[i] = new IRKeyCode { u8_nRepeatSeq = 1, u16_key_code = new ushort[] { (ushort)(100 + 10 * row + i), 200 } };
+                apds.ir_codes_flash_g.ir_address_array[row, keys[i] + 1] = address + 20u + 8u * (uint)i;
+            }
+            rows[row] = new SyviNix.Strukturen_auf_MR.IRDevice
+            {
+                key_info = new IRKeyInfo
+                {
+                    u16_tag = 0xABCD,
+                    u16_num_keys = (ushort)keys.Length,
+                    u32_set_of_codes = (uint)(row + 1),
+                    ir_device_information = new IRCodeCommon { u8_id = MRDefines.IRCodeID.MRIRCODE_RAW, u16_one_period_us = 26, u32_pwm_period = 458, u32_pwm_duty_cycle = 152 },
+                },
+                key_code = codes,
+            };
+        }
+
+        /// <summary>
+        /// Puts an IR mix device on <paramref name="baseSlot"/> into slot <paramref name="slot"/>,
+        /// whose <paramref name="key"/> sends the function of <paramref name="targetKey"/> of the
+        /// device in <paramref name="targetSlot"/>.
+        /// </summary>
+        public static void AddIrMix(APDs apds, int slot, string name, int baseSlot, byte key, int targetSlot, byte targetKey)
+        {
+            apds.apd_flash_g.apd_array[slot].u8_mode = MRDefines.APDMode.MRAPDMODE_MIXED;
+            apds.apd_flash_g.apd_array[slot].psz_name = name.ToCharArray();
+            apds.apd_flash_g.apd_array[slot].u8_address[0] = (byte)baseSlot;
+            apds.apd_keys_flash_g.apd_keys_array[slot, key] = (byte)targetSlot;
+            apds.apd_keys_remapped_keys_flash_g.apd_keys_remapped_keys_array[slot, key] = targetKey;
+        }
+
         public static string Write(APDs apds)
         {
             string path = Path.Combine(Path.GetTempPath(), "oldproject-" + Guid.NewGuid().ToString("N") + ".mrp");

@@ -23,7 +23,7 @@ namespace ConfigTool_Lib.Database
         /// Returns null when the connection stays broken after a reopen or when the command fails;
         /// callers must treat null as "no result", not as an empty table.
         /// </summary>
-        private DataTable executeQuery(string sql)
+        private DataTable executeQuery(string sql, Dictionary<string, object> parameters = null)
         {
             switch (this.m_dbConnection.State)
             {
@@ -47,6 +47,13 @@ namespace ConfigTool_Lib.Database
                     break;
             }
             SQLiteCommand command = new SQLiteCommand(sql, this.m_dbConnection);
+            if (parameters != null)
+            {
+                foreach (KeyValuePair<string, object> parameter in parameters)
+                {
+                    command.Parameters.AddWithValue(parameter.Key, parameter.Value);
+                }
+            }
             SQLiteDataReader reader = null;
             try
             {
@@ -87,6 +94,31 @@ namespace ConfigTool_Lib.Database
             for (int i = 0; i < table.Rows.Count; i++)
             {
                 DataRow row = table.Rows[i];
+                string[] strArray = new string[row.ItemArray.Length];
+                for (int j = 0; j < row.ItemArray.Length; j++)
+                {
+                    strArray[j] = row.ItemArray[j].ToString();
+                }
+                list.Add(strArray);
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// Query(string) with values bound to the named parameters of the SQL (e.g. "@brand");
+        /// the result is read the same way.
+        /// </summary>
+        public List<string[]> Query(string query, Dictionary<string, object> parameters)
+        {
+            List<string[]> list = new List<string[]>();
+            DataTable table = this.executeQuery(query, parameters);
+            if (table == null)
+            {
+                ConfigTool_Tools.MyDebug.WriteLine(StringLookup.fg(-2096332500));
+                return list;
+            }
+            foreach (DataRow row in table.Rows)
+            {
                 string[] strArray = new string[row.ItemArray.Length];
                 for (int j = 0; j < row.ItemArray.Length; j++)
                 {

@@ -5,7 +5,7 @@ namespace ConfigTool_Lib.Device
     /// <summary>
     /// Names one infrared function and holds a reference to its code.
     /// </summary>
-    public class IRFunction
+    public partial class IRFunction
     {
         public string FunctionName = string.Empty;
         /// <summary>

@@ -69,27 +69,27 @@ namespace GUI_Albebex.PanelMacro
             // calculate type of command, selection changed
             if (e is MacroIRCommand)
             {
-                SelectedCommand = MacroCommandType.INFRARED;
+                SelectedCommand = MacroCommandType.IRCommand;
             }
 
             if (e is MacroPowerOnRFCommand)
             {
-                SelectedCommand = MacroCommandType.POWERON;
+                SelectedCommand = MacroCommandType.PowerOnRFCommand;
             }
 
             if (e is MacroRFCommand)
             {
-                SelectedCommand = MacroCommandType.RADIOFREQUENCY;
+                SelectedCommand = MacroCommandType.RFCommand;
             }
 
             if (e is MacroSourceCommand)
             {
-                SelectedCommand = MacroCommandType.SOURCE;
+                SelectedCommand = MacroCommandType.SourceCommand;
             }
 
             if (e is MacroVolumeCommand)
             {
-                SelectedCommand = MacroCommandType.VOLUME;
+                SelectedCommand = MacroCommandType.VolumeCommand;
             }
         }
 
