@@ -28,6 +28,7 @@ public sealed class FirmwarePanel : BasePanel
 	private IRMixDevice editedMixDevice;
 	private string selectedBrand = string.Empty;
 	private bool creationRequested;
+	private bool deviceCreateSubmitted;
 	private bool mixDeviceRequested;
 	private ResultHandler onResult;
 	private IContainer components;
@@ -165,19 +166,28 @@ public sealed class FirmwarePanel : BasePanel
 
 	private void OnCreateSubmitted(string brand, string type, string device)
 	{
+		deviceCreateSubmitted = true;
 		lib.CreateIRDeviceA(brand, type, device);
 	}
 
 	//a new IR device from the database is shown with its keys; it joins the project on save
 	private void OnDeviceCreated(LibErrorCode code, DeviceBase device)
 	{
+		// A loaded project reports each of its devices as created too; only the answer to the
+		// submitted creation is taken here.
+		if (deviceCreateSubmitted == false)
+		{
+			return;
+		}
 		if (code != LibErrorCode.NoError)
 		{
+			deviceCreateSubmitted = false;
 			ShowError(code);
 			return;
 		}
 		if (device is IRDevice)
 		{
+			deviceCreateSubmitted = false;
 			// The IR mode checks the memory left for the new device and starts unsaved.
 			keyMapping.SetMode(KeyMode.modeIR);
 			keyMapping.LoadDevice((IRDevice)device, lib.IRMemoryTotal, lib.IRMemoryAllocated);

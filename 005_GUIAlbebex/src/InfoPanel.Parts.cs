@@ -213,6 +213,7 @@ partial class InfoPanel
         this.AutoScaleDimensions = new SizeF(6F, 13F);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.BackColor = Color.DimGray;
+        this.BorderStyle = BorderStyle.FixedSingle;
         this.Controls.Add(this.btnThird);
         this.Controls.Add(this.btnSecond);
         this.Controls.Add(this.btnFirst);

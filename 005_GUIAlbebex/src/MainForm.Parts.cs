@@ -86,6 +86,7 @@ public sealed partial class MainForm
         _UCCopyMemory.BringToFront();
 
         SetupDevicePage();
+        SetupFirmwarePage();
         SetupRemotePages();
     }
 
@@ -126,14 +127,21 @@ public sealed partial class MainForm
     }
 
     /// <summary>
-    /// A tab click. The device page and the macro page may hold unsaved input: they ask first and
-    /// return false, and on Yes they hand the page back through OnLeaveConfirmed.
+    /// A tab click. The IR and RF device pages and the macro page may hold unsaved input: they ask
+    /// first and return false, and on Yes they hand the page back through OnLeaveConfirmed.
     /// </summary>
     private void SelectPage(Control page)
     {
         if (InfoPanel.IsOpen())
         {
             return;
+        }
+        if (_currentPage == _UCUpdateMenu && page != _UCUpdateMenu)
+        {
+            if (!_UCUpdateMenu.ConfirmDiscardChanges(page))
+            {
+                return;
+            }
         }
         if (_currentPage == _UCMenu && page != _UCMenu)
         {

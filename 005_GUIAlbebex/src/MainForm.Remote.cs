@@ -24,6 +24,13 @@ public sealed partial class MainForm
     private bool _firmwareUpdateNeeded;
 
     /// <summary>
+    /// Set when writing the project stopped while the remote's devices were read before the write
+    /// (a new remote holds no device data); then ProgressPanel's button writes the project without
+    /// reading (MRemoteDownloadDevicesA).
+    /// </summary>
+    private bool _writeWithoutReading;
+
+    /// <summary>
     /// Name the remote reported last; a different name kept for it on the name view is written to
     /// the remote on the next refresh.
     /// </summary>
@@ -51,6 +58,7 @@ public sealed partial class MainForm
 
         _cToolLib.OnGetMRemoteInformation += new ConfigToolLib.OnGetMRemoteInformationDel(OnRemoteInformation);
         _cToolLib.OnMRemoteWriteMRemoteProperties += new ConfigToolLib.OnMRemoteWriteMRemotePropertiesDel(OnRemotePropertiesWritten);
+        _cToolLib.OnMRUploadDevicesProgress += new ConfigToolLib.OnMRUploadDevicesProgressDel(OnRemoteDevicesRead);
 
         buttonCancel.Text = LocalizedStrings.Text225();
         buttonCancel.Click += new EventHandler(OnRemoteJobCancel);
@@ -64,6 +72,7 @@ public sealed partial class MainForm
         _remoteJob = job;
         _remoteJobStart = start;
         _firmwareUpdateNeeded = false;
+        _writeWithoutReading = false;
         _mrTaskIsOpen = true;
         downloadControl.Enabled = false;
         _UCRemote.BeginOperation();
@@ -123,6 +132,11 @@ public sealed partial class MainForm
             StartFirmwareUpdate(true);
             return;
         }
+        if (_writeWithoutReading)
+        {
+            StartRemoteJob(ProgressPanel.ViewState.DownloadDevices, delegate { _cToolLib.MRemoteDownloadDevicesA(); });
+            return;
+        }
         if (_remoteJobStart != null)
         {
             StartRemoteJob(_remoteJob, _remoteJobStart);
@@ -159,6 +173,14 @@ public sealed partial class MainForm
         _firmwareUpdateNeeded = !usable;
         _remoteName = properties.Name;
         _UCRemote.ShowMessage(usable ? properties.Name : string.Empty);
+    }
+
+    private void OnRemoteDevicesRead(LibErrorCode errorCode, int percent, bool macroChanged)
+    {
+        if (_remoteJob == ProgressPanel.ViewState.DownloadDevices && errorCode != LibErrorCode.NoError && errorCode != LibErrorCode.MouseRemoteNotFound)
+        {
+            _writeWithoutReading = true;
+        }
     }
 
     private void OnRemotePropertiesWritten(LibErrorCode errorCode)

@@ -212,6 +212,7 @@ public sealed partial class ProgressPanel
                 {
                     return;
                 }
+                StartStep(statusText1);
                 StartStep(statusText2);
                 lblInfo1.Text = _numberWaitForID;
                 SetProgress(0);
@@ -286,6 +287,7 @@ public sealed partial class ProgressPanel
             return;
         }
         bool writing = _typeChange == ViewState.DownloadDevices;
+        Console.WriteLine("DBG upload " + errorCode + " " + percent);
         switch (errorCode)
         {
             case LibErrorCode.MouseRemoteNotFound:
@@ -440,8 +442,7 @@ public sealed partial class ProgressPanel
         _grayBlock = !active;
         picBoxRight.Image = active ? _normButtonRight : null;
         picBoxRight.BackColor = active ? StepActive : Color.Gray;
-        statusTextInfo.Visible = active;
-        Console.WriteLine("DBG SetRightButton " + active + " vis=" + statusTextInfo.Visible + " b=" + statusTextInfo.Bounds + " parentvis=" + Visible);
+        MarkStep(statusTextInfo, active ? StepActive : StepOpen);
     }
 
     private void OnRightButtonClick(object sender, EventArgs e)

@@ -98,6 +98,27 @@ namespace ConfigTool.Tests
             apds.apd_keys_remapped_keys_flash_g.apd_keys_remapped_keys_array[slot, key] = targetKey;
         }
 
+        /// <summary>Puts an RF device with its device ID and five-byte address into slot <paramref name="slot"/>.</summary>
+        public static void AddRfDevice(APDs apds, int slot, string name, ushort manufacturer, ushort product, uint serial, byte[] address)
+        {
+            APDInfo apd = apds.apd_flash_g.apd_array[slot];
+            apd.u8_mode = MRDefines.APDMode.MRAPDMODE_RF;
+            apd.psz_name = name.ToCharArray();
+            apd.did_device = new SyviNix.Strukturen_auf_MR.DeviceID { u16_manufacturer_id = manufacturer, u16_product_id = product, u32_serial_no = serial };
+            apd.u8_address = address;
+        }
+
+        /// <summary>Puts a macro into slot <paramref name="slot"/>: its key row holds the macro (header byte, then the steps).</summary>
+        public static void AddMacro(APDs apds, int slot, string name, params byte[] row)
+        {
+            apds.apd_flash_g.apd_array[slot].u8_mode = MRDefines.APDMode.MRADPMODE_MACRO;
+            apds.apd_flash_g.apd_array[slot].psz_name = name.ToCharArray();
+            for (int k = 0; k < row.Length; k++)
+            {
+                apds.apd_keys_flash_g.apd_keys_array[slot, k] = row[k];
+            }
+        }
+
         public static string Write(APDs apds)
         {
             string path = Path.Combine(Path.GetTempPath(), "oldproject-" + Guid.NewGuid().ToString("N") + ".mrp");

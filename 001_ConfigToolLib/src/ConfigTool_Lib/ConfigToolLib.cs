@@ -1585,6 +1585,9 @@ namespace ConfigTool_Lib
                     MyDebug.WriteLine("Empty List!");
                     this.deviceList.GetZones().Add( new ZoneInfo(ConfigToolLib.defaultZoneName));
                 }
+                // The warning flag is read before ClearState resets it and reported to OnLoadFile
+                // as DataChangedOfErrors. It stays false when loading failed.
+                macroUis = this.handler.HasWarnings();
                 this.handler.ClearState();
                 // Created events go out in dependency order: plain IR/RF devices, then macros,
                 // then IR mixes, then RF mixes. The later kinds can refer to the earlier ones, so
@@ -1609,9 +1612,6 @@ namespace ConfigTool_Lib
                     if(device is RFMixDevice)
                         MyDeviceCreated(LibErrorCode.NoError, device);
                 }
-                // The warning flag is read after ClearState and reported to OnLoadFile as
-                // DataChangedOfErrors. It stays false when loading failed.
-                macroUis = this.handler.HasWarnings();
             }
             MyOnLoadFile(ErrorCode, macroUis, file);
         }
