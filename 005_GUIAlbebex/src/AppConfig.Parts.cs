@@ -90,11 +90,6 @@ internal sealed partial class AppConfig
         return GetInstance()._languageSet;
     }
 
-    internal static bool IsLogging()
-    {
-        return GetInstance()._logging;
-    }
-
     internal static string GetLogFilePath()
     {
         return GetInstance()._logFilePath;
