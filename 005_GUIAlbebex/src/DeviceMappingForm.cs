@@ -127,10 +127,11 @@ public sealed partial class DeviceMappingForm : BasePanel
         btnReset.Text = APPLY_TEXT_EDIT;
 
         // Apply stays disabled until a change is made. Reload stays disabled until an IR device is
-        // picked.
+        // picked. Setting the name above counts as no change, so nothing waits to be applied.
         btnRestore.EnableButton();
         btnReset.DisableButton();
         btnReload.DisableButton();
+        _commitAllowed = true;
     }
 
     /// <summary>

@@ -89,10 +89,11 @@ public sealed partial class MainForm
     }
 
     /// <summary>
-    /// Gives the page back.
+    /// Gives the page and the tabs back.
     /// </summary>
     private void CloseRemoteJob()
     {
+        downloadControl.Enabled = true;
         _UCQuickUpdater.Visible = false;
         _UCQuickUpdater.SetViewState(ProgressPanel.ViewState.None);
         buttonCancel.Visible = false;
@@ -100,7 +101,8 @@ public sealed partial class MainForm
 
     /// <summary>
     /// ProgressPanel reports the end of the job. A written project is taken over as the merged
-    /// device list when the merge changed it. After an error the panel stays with the message.
+    /// device list when the merge changed it. After an error the panel stays with the message
+    /// until buttonCancel gives the page back.
     /// </summary>
     private void OnRemoteJobProgress(bool finished, bool error)
     {
@@ -109,7 +111,6 @@ public sealed partial class MainForm
             return;
         }
         _mrTaskIsOpen = false;
-        downloadControl.Enabled = true;
         if (error)
         {
             return;
@@ -153,7 +154,6 @@ public sealed partial class MainForm
         {
             _cToolLib.MRemoteDisconnectA();
             _mrTaskIsOpen = false;
-            downloadControl.Enabled = true;
         }
         CloseRemoteJob();
     }

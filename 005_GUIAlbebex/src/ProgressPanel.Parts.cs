@@ -287,7 +287,6 @@ public sealed partial class ProgressPanel
             return;
         }
         bool writing = _typeChange == ViewState.DownloadDevices;
-        Console.WriteLine("DBG upload " + errorCode + " " + percent);
         switch (errorCode)
         {
             case LibErrorCode.MouseRemoteNotFound:

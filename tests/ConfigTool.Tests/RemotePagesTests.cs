@@ -1,0 +1,259 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ConfigTool_Lib;
+using ConfigTool_Lib.Device;
+using Xunit;
+
+namespace ConfigTool.Tests
+{
+    /// <summary>
+    /// The remote pages of the real main window (MainPanel, MainPanel2, ProgressPanel) against the
+    /// stand-in remote, the image file named by MR_STUB_IMAGE. The user's clicks are the pages' own
+    /// buttons; between the steps the test thread waits, so the UI thread runs the library's events.
+    /// </summary>
+    [Collection("GUI")]
+    public class RemotePagesTests : IDisposable
+    {
+        private const int JobMs = 25000;
+        private const int UserPage = 0x80000;
+        private readonly string image = Path.Combine(Path.GetTempPath(), "RemotePagesTests_" + Guid.NewGuid().ToString("N") + ".img");
+        private MainForm form;
+
+        /// <summary>
+        /// A remote with firmware 1.22 and the 8 MB display (display code 2 at 0x1AF of the user
+        /// page) and no device data: its flash is erased.
+        /// </summary>
+        private void WriteRemote(string name)
+        {
+            byte[] bytes = Enumerable.Repeat((byte)0xFF, UserPage + 0x200).ToArray();
+            byte[] page = new MRemoteProperties(0x42, 0x1234, 4711, 3, 1, 22, 0, false, name).Serialize();
+            Array.Copy(page, 0, bytes, UserPage, page.Length);
+            bytes[UserPage + 0x1AF] = 2;
+            File.WriteAllBytes(image, bytes);
+        }
+
+        private void OpenMainForm()
+        {
+            Environment.SetEnvironmentVariable("MR_STUB_IMAGE", image);
+            UiThread.Run(() =>
+            {
+                Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
+                form = new MainForm();
+                form.Show();
+            });
+            Assert.True(WaitOnUi(() => Field<object>(Lib, "handler") != null, JobMs), "the library's worker did not start");
+        }
+
+        public void Dispose()
+        {
+            if (form != null)
+            {
+                UiThread.Run(() =>
+                {
+                    SetField(form, "_projectChanged", false);
+                    SetField(form, "_mrTaskIsOpen", false);
+                    form.Close();
+                });
+            }
+            Environment.SetEnvironmentVariable("MR_STUB_IMAGE", null);
+            File.Delete(image);
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
+        }
+
+        private ConfigToolLib Lib
+        {
+            get { return Field<ConfigToolLib>(form, "_cToolLib"); }
+        }
+
+        /// <summary>
+        /// Polls the condition on the UI thread; between the polls its message loop runs.
+        /// </summary>
+        private static bool WaitOnUi(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                bool done = false;
+                UiThread.Run(() => done = condition());
+                if (done)
+                {
+                    return true;
+                }
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Clicks a button of a page as the user does: the page is brought up by MainForm and the
+        /// view by the page's side menu first.
+        /// </summary>
+        private void Click(string pageField, string menuButton, Func<Control, Control> view, string button)
+        {
+            UiThread.Run(() =>
+            {
+                Control page = Field<Control>(form, pageField);
+                form.GetType().GetMethod("ShowPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { page });
+                SideMenu menu = Field<SideMenu>(page, pageField == "_UCRemote" ? "panelMenu" : "sideMenu");
+                Field<Button>(menu, menuButton).PerformClick();
+                Field<Button>(view(page), button).PerformClick();
+            });
+        }
+
+        private void RefreshRemote()
+        {
+            Click("_UCClearMemory", "button2", page => Field<Control>(page, "messagePanel"), "btnRefresh");
+        }
+
+        /// <summary>
+        /// Waits until the job ran out: ProgressPanel gone on success, or showing its error.
+        /// Returns the error text, null on success.
+        /// </summary>
+        private string JobEnd(int milliseconds)
+        {
+            ProgressPanel progress = Field<ProgressPanel>(form, "_UCQuickUpdater");
+            Assert.True(WaitOnUi(() => !Field<bool>(form, "_mrTaskIsOpen"), milliseconds), "the remote job does not end");
+            string error = null;
+            UiThread.Run(() => error = progress.Visible ? Field<Label>(progress, "lblStatus").Text : null);
+            return error;
+        }
+
+        [Fact]
+        public void ReadingTheRemoteShowsItsNameAndVersion()
+        {
+            WriteRemote("Remote1");
+            OpenMainForm();
+
+            RefreshRemote();
+
+            Assert.Null(JobEnd(JobMs));
+            UiThread.Run(() =>
+            {
+                MainPanel page = Field<MainPanel>(form, "_UCClearMemory");
+                Assert.Equal("Remote1", Field<TextBox>(Field<NameDisplayPanel>(page, "nameDisplayPanel"), "txtName").Text);
+                // The details view opens for a working remote only.
+                Field<Button>(Field<SideMenu>(page, "sideMenu"), "button3").PerformClick();
+                DetailsView details = Field<DetailsView>(page, "detailsView");
+                Assert.True(details.Visible);
+                Assert.Equal("Remote1", Field<Label>(details, "lbInfoIDV").Text);
+                string separator = (string)typeof(MainForm).Assembly.GetType("ResourceStrings").GetMethod("DecodeString").Invoke(null, new object[] { 1055508159 });
+                Assert.Equal("1" + separator + "22", Field<Label>(details, "lbdispensorIDV").Text);
+            });
+        }
+
+        [Fact]
+        public void RenamingTheRemoteWritesTheNewName()
+        {
+            WriteRemote("Remote1");
+            OpenMainForm();
+            // Reading the devices makes the remote's properties the project's; this remote holds
+            // no devices, so the read itself ends in an error that is left.
+            Click("_UCRemote", "button1", page => Field<Control>(page, "panelConfirm"), "cancelButton");
+            Assert.NotNull(JobEnd(JobMs));
+            UiThread.Run(() => Field<Button>(form, "buttonCancel").PerformClick());
+
+            UiThread.Run(() =>
+            {
+                NameDisplayPanel names = Field<NameDisplayPanel>(Field<MainPanel>(form, "_UCClearMemory"), "nameDisplayPanel");
+                Field<TextBox>(names, "txtName").Text = "Renamed";
+            });
+            Click("_UCClearMemory", "button1", page => Field<Control>(page, "nameDisplayPanel"), "btnWrite");
+            RefreshRemote();
+            Assert.Null(JobEnd(JobMs));
+
+            // Read back as a restarted program would: its own information read.
+            RefreshRemote();
+            Assert.Null(JobEnd(JobMs));
+            UiThread.Run(() => Assert.Equal("Renamed", Field<TextBox>(Field<NameDisplayPanel>(Field<MainPanel>(form, "_UCClearMemory"), "nameDisplayPanel"), "txtName").Text));
+        }
+
+        [Fact]
+        public void WritingTheProjectToANewRemoteAndReadingItBackIntoANewProject()
+        {
+            WriteRemote("Remote1");
+            OpenMainForm();
+            UiThread.Run(() =>
+            {
+                Lib.Reset();
+                Lib.CreateRFDevice("Written RF", "RF");
+            });
+            // Writing is offered once the remote is known.
+            RefreshRemote();
+            Assert.Null(JobEnd(JobMs));
+
+            Click("_UCRemote", "button1", page => Field<Control>(page, "panelConfirm"), "confirmButton");
+            // A new remote holds no devices to merge with: the read before the write fails, and
+            // the panel's button then writes without reading.
+            Assert.NotNull(JobEnd(JobMs));
+            UiThread.Run(() => Field<PictureBox>(Field<ProgressPanel>(form, "_UCQuickUpdater"), "picBoxRight").GetType()
+                .GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Field<PictureBox>(Field<ProgressPanel>(form, "_UCQuickUpdater"), "picBoxRight"), new object[] { EventArgs.Empty }));
+            Assert.Null(JobEnd(JobMs));
+
+            UiThread.Run(() => Lib.Reset());
+            Click("_UCRemote", "button1", page => Field<Control>(page, "panelConfirm"), "cancelButton");
+            Assert.Null(JobEnd(JobMs));
+            UiThread.Run(() => Assert.Equal(new[] { "Written RF" }, Lib.DeviceList.Select(device => device.Name).ToArray()));
+        }
+
+        [Fact]
+        public void FirmwareUpdateWritesTheFirmwareFileToTheRemote()
+        {
+            WriteRemote("Remote1");
+            OpenMainForm();
+            // The firmware file the settings name for the 8 MB remote, beside the program.
+            string firmware = (string)typeof(MainForm).Assembly.GetType("AppConfig").GetMethod("GetFirmware8MB", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            Directory.CreateDirectory(Path.GetDirectoryName(firmware.Replace('\\', '/')));
+            byte[] bytes = new byte[0x8000 + 400896];
+            new Random(7).NextBytes(bytes);
+            File.WriteAllBytes(firmware, bytes);
+            try
+            {
+                RefreshRemote();
+                Assert.Null(JobEnd(JobMs));
+
+                Click("_UCClearMemory", "button3", page => Field<Control>(page, "detailsView"), "btnNext");
+                Assert.Null(JobEnd(JobMs));
+
+                byte[] flash = File.ReadAllBytes(image);
+                Assert.True(bytes.Skip(0x8000).SequenceEqual(flash.Skip(0x8000).Take(400896)), "the flash does not hold the firmware");
+            }
+            finally
+            {
+                File.Delete(firmware);
+            }
+        }
+
+        [Fact]
+        public void WithNoRemoteThePageShowsTheErrorAndTheProgramStaysUsable()
+        {
+            OpenMainForm();
+
+            RefreshRemote();
+
+            // MRComm waits up to 30 s for a remote to appear.
+            Assert.NotNull(JobEnd(45000));
+            UiThread.Run(() =>
+            {
+                Assert.True(Field<ProgressPanel>(form, "_UCQuickUpdater").Visible);
+                Field<Button>(form, "buttonCancel").PerformClick();
+                Assert.False(Field<ProgressPanel>(form, "_UCQuickUpdater").Visible);
+                Field<Button>(Field<TabBar>(form, "downloadControl"), "tabButton3").PerformClick();
+                Assert.True(Field<Control>(form, "_UCMenu").Visible);
+            });
+        }
+    }
+}
