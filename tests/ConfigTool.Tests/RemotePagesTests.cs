@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ConfigTool_Lib;
-using ConfigTool_Lib.Device;
 using Xunit;
 
 namespace ConfigTool.Tests
@@ -198,9 +197,12 @@ namespace ConfigTool.Tests
             // A new remote holds no devices to merge with: the read before the write fails, and
             // the panel's button then writes without reading.
             Assert.NotNull(JobEnd(JobMs));
-            UiThread.Run(() => Field<PictureBox>(Field<ProgressPanel>(form, "_UCQuickUpdater"), "picBoxRight").GetType()
-                .GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Field<PictureBox>(Field<ProgressPanel>(form, "_UCQuickUpdater"), "picBoxRight"), new object[] { EventArgs.Empty }));
+            UiThread.Run(() =>
+            {
+                // The picture button has no PerformClick; its click is raised as a mouse click does.
+                PictureBox retry = Field<PictureBox>(Field<ProgressPanel>(form, "_UCQuickUpdater"), "picBoxRight");
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(retry, new object[] { EventArgs.Empty });
+            });
             Assert.Null(JobEnd(JobMs));
 
             UiThread.Run(() => Lib.Reset());
@@ -216,7 +218,8 @@ namespace ConfigTool.Tests
             OpenMainForm();
             // The firmware file the settings name for the 8 MB remote, beside the program.
             string firmware = (string)typeof(MainForm).Assembly.GetType("AppConfig").GetMethod("GetFirmware8MB", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            Directory.CreateDirectory(Path.GetDirectoryName(firmware.Replace('\\', '/')));
+            string folder = Path.GetDirectoryName(firmware.Replace('\\', '/'));
+            Directory.CreateDirectory(folder);
             byte[] bytes = new byte[0x8000 + 400896];
             new Random(7).NextBytes(bytes);
             File.WriteAllBytes(firmware, bytes);
@@ -234,6 +237,7 @@ namespace ConfigTool.Tests
             finally
             {
                 File.Delete(firmware);
+                Directory.Delete(folder);
             }
         }
 
