@@ -5,16 +5,21 @@ using ConfigTool_Tools;
 
 internal static class Program
 {
-    /// <summary>
-    /// Texts and pictures take the language AppConfig settled on; logging goes to AppConfig's log
-    /// file only when the setting asks for it. Both are set before the first window is built.
-    /// </summary>
     [STAThread]
     private static void Main()
     {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
+        ApplySettings();
+        Application.Run(new MainForm());
+    }
 
+    /// <summary>
+    /// Texts and pictures take the language AppConfig settled on; logging goes to AppConfig's log
+    /// file only when the setting asks for it. Both are set before the first window is built.
+    /// </summary>
+    private static void ApplySettings()
+    {
         CultureInfo culture;
         if (AppConfig.GetLanguage() == AppConfig.LanguageKind.German)
         {
@@ -31,7 +36,5 @@ internal static class Program
         {
             MyDebug.SetLogging(AppConfig.GetLogFilePath());
         }
-
-        Application.Run(new MainForm());
     }
 }
