@@ -775,7 +775,7 @@ internal sealed class DeviceController
 	{
 		return this.zones;
 	}
-	public void SetDevices(List<ZoneInfo> zones)
+	public void SetZones(List<ZoneInfo> zones)
 	{
 		this.zones = zones;
 	}
@@ -783,7 +783,7 @@ internal sealed class DeviceController
 	{
 		return this.irInfos;
 	}
-	public void SetDevices(List<IRInfo> irInfo)
+	public void SetIrInfos(List<IRInfo> irInfo)
 	{
 		this.irInfos = irInfo;
 	}

@@ -62,9 +62,9 @@ namespace ConfigTool_Tools
         [MyEnumDescription("Text too long")] TextOverload,
         [MyEnumDescription("Transfer failed")] TransferFail,
         [MyEnumDescription("Wrong function map")] WrongFunctionMap,
-        // Other names of the same codes.
-        Success = NoError,
-        OK = NoError,
-        PendingCommunication = MouseRemoteNotFound,
+        // Other names of the same codes, with the same descriptions.
+        [MyEnumDescription("No Error")] Success = NoError,
+        [MyEnumDescription("No Error")] OK = NoError,
+        [MyEnumDescription("Remote not found")] PendingCommunication = MouseRemoteNotFound,
     }
 }

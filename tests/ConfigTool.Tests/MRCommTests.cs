@@ -23,17 +23,9 @@ namespace ConfigTool.Tests
         private readonly string image;
         private readonly Random random = new Random(7);
 
-        static MRCommTests()
-        {
-            // Java is only looked for, never run: a placeholder on PATH stands for an installed one.
-            string javaFolder = Path.Combine(Path.GetTempPath(), "mrcomm-java");
-            Directory.CreateDirectory(javaFolder);
-            File.WriteAllText(Path.Combine(javaFolder, "java"), string.Empty);
-            Environment.SetEnvironmentVariable("PATH", Environment.GetEnvironmentVariable("PATH") + Path.PathSeparator + javaFolder);
-        }
-
         public MRCommTests()
         {
+            JavaPlaceholder.OnPath();
             Directory.CreateDirectory(folder);
             image = Path.Combine(folder, "remote.bin");
             File.WriteAllBytes(image, Enumerable.Repeat((byte)0xFF, ImageSize).ToArray());

@@ -29,17 +29,9 @@ namespace ConfigTool.Tests
         private readonly LibHarness harness;
         private readonly ConfigToolLib lib;
 
-        static RemoteJobsTests()
-        {
-            // Java is only looked for, never run: a placeholder on PATH stands for an installed one.
-            string javaFolder = Path.Combine(Path.GetTempPath(), "mrcomm-java");
-            Directory.CreateDirectory(javaFolder);
-            File.WriteAllText(Path.Combine(javaFolder, "java"), string.Empty);
-            Environment.SetEnvironmentVariable("PATH", Environment.GetEnvironmentVariable("PATH") + Path.PathSeparator + javaFolder);
-        }
-
         public RemoteJobsTests()
         {
+            JavaPlaceholder.OnPath();
             Directory.CreateDirectory(folder);
             image = Path.Combine(folder, "remote.bin");
             firmware = Path.Combine(folder, "firmware.bin");

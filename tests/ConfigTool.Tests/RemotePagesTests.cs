@@ -38,6 +38,7 @@ namespace ConfigTool.Tests
         private void OpenMainForm()
         {
             Environment.SetEnvironmentVariable("MR_STUB_IMAGE", image);
+            JavaPlaceholder.OnPath();
             UiThread.Run(() =>
             {
                 Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);

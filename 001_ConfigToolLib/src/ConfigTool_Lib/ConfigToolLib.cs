@@ -1092,8 +1092,8 @@ namespace ConfigTool_Lib
         public void SaveProject(string filepath)
         {
             handler.SetDevices(deviceList.GetDevices());
-            handler.SetDevices(deviceList.GetZones());
-            handler.SetDevices(firmwareAware);
+            handler.SetZones(deviceList.GetZones());
+            handler.SetIrInfos(firmwareAware);
             handler.SaveProject(filepath);
         }
         /// <summary>
@@ -1307,8 +1307,8 @@ namespace ConfigTool_Lib
                                 // to the handler.
                                 this.deviceList.ReplaceDevices(this.handler.GetDevices());
                                 this.handler.SetDevices(this.deviceList.GetDevicesToWrite());
-                                this.handler.SetDevices(this.deviceList.GetZonesToWrite());
-                                this.handler.SetDevices(this.firmwareAware);
+                                this.handler.SetZones(this.deviceList.GetZonesToWrite());
+                                this.handler.SetIrInfos(this.firmwareAware);
                                 lock (syncRoot)
                                 {
                                     this.Variables.Clear();
@@ -1655,8 +1655,8 @@ namespace ConfigTool_Lib
                         case LibErrorCode.DownloadCancelled:
                             this.deviceList.ReplaceDevices(this.handler.GetDevices());
                             this.handler.SetDevices(this.deviceList.GetDevicesToWrite());
-                            this.handler.SetDevices(this.deviceList.GetZonesToWrite());
-                            this.handler.SetDevices(this.firmwareAware);
+                            this.handler.SetZones(this.deviceList.GetZonesToWrite());
+                            this.handler.SetIrInfos(this.firmwareAware);
                             lock (syncRoot)
                             {
                                 Variables.Clear();
@@ -1669,8 +1669,8 @@ namespace ConfigTool_Lib
                         case LibErrorCode.ErrorFileNotFound:
                             this.deviceList.ReplaceDevices(new List<DeviceBase>());
                             this.handler.SetDevices(this.deviceList.GetDevicesToWrite());
-                            this.handler.SetDevices(this.deviceList.GetZonesToWrite());
-                            this.handler.SetDevices(this.firmwareAware);
+                            this.handler.SetZones(this.deviceList.GetZonesToWrite());
+                            this.handler.SetIrInfos(this.firmwareAware);
                             lock (syncRoot)
                             {
                                 Variables.Clear();
