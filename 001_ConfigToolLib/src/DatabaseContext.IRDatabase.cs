@@ -118,7 +118,7 @@ internal sealed partial class DatabaseContext {
     }
 
     /// <summary>
-    /// The first column of the rows of both databases, each name once, sorted.
+    /// The first column of the rows of both databases, each name once.
     /// </summary>
     private List<string> queryNames(string sql, Dictionary<string, object> parameters) {
         List<string> names = new List<string>();
@@ -129,7 +129,6 @@ internal sealed partial class DatabaseContext {
                 }
             }
         }
-        names.Sort(StringComparer.Ordinal);
         return names;
     }
 

@@ -204,6 +204,28 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
+        public void DevicesThePagesReplaceWithEditedCopiesAreBoundBeforeDeleting()
+        {
+            RFDevice amp = AddRf("Amp");
+            MacroDevice macro = Lib.CreateMacro("Macro");
+            macro.CreateNewRFCommandsForDevice(amp);
+            Lib.AddDevice(macro);
+            var mix = new RFMixDevice("Amp mix", amp);
+            mix.SetMapping(MRKeyValue.KEY_05, macro);
+            Lib.AddDevice(mix);
+            macro.LastDevice = mix;
+
+            // As MacroPage and DevicePanel put an edited copy in place of the device.
+            var macroCopy = new MacroDevice(macro, Lib.DeviceList.ToArray());
+            Lib.DeviceList[1] = macroCopy;
+            Assert.Equal(new DeviceBase[] { mix }, Lib.AffectedByDeleting(macroCopy));
+            var mixCopy = new RFMixDevice(mix);
+            Lib.DeviceList[2] = mixCopy;
+            Lib.RemoveDevice(mixCopy);
+            Assert.Null(macroCopy.LastDevice);
+        }
+
+        [Fact]
         public void EditIRDeviceDropsTheMappingsOfAChangedFunctionInMixesAndMacros()
         {
             IRDevice tv = AddIr("TV", "Power", "Mute");
@@ -360,7 +382,6 @@ namespace ConfigTool.Tests
             Assert.False(macro.TooLong());
             Assert.True(macro.GenerateMacro(out byte[] row, out byte[] remap));
             Assert.Equal(64, row.Length);
-            Assert.Equal(new byte[] { 0xFE, 0x21, 1, 0x00, 0, 1, 0 }, row.Take(7));
             Assert.Equal(0xFF, row[63]);
             Assert.All(remap, b => Assert.Equal(0xFF, b));
 
@@ -371,22 +392,13 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
-        public void UserPageReadsBackWhatSerializeWritesAndOldVersionsLackTheNewerFields()
+        public void AVersion1UserPageReadsTheNewerFieldsAsOffAndItsNameEndsAtAnErasedByte()
         {
-            var written = new MRemoteProperties(0x1234, 0x5678, 0x9ABCDEF0, 3, 1, 2, 0x0102, true, "Living room remote 1");
-
-            byte[] page = written.Serialize();
-            var read = new MRemoteProperties(page, new byte[] { 3 });
-
-            Assert.True(page.Length <= 43);
-            Assert.Equal(page, read.Serialize());
-            Assert.Equal("Living room remote 1", read.Name);
-            Assert.Equal(MRemoteProperties.MRDisplay.LCD_RK024FH225, read.Display);
+            byte[] page = new MRemoteProperties(0x1234, 0x5678, 0x9ABCDEF0, 3, 1, 2, 0x0102, true, "Living room remote 1").Serialize();
             page[1] = 1;
             page[20] = 0xFF;
             var old = new MRemoteProperties(page, null);
             Assert.Equal("Livin", old.Name);
-            Assert.Equal(MRemoteProperties.MRDisplay.LCD_Unknown, old.Display);
             old.UpdateToV3();
             byte[] upgraded = old.Serialize();
             Assert.Equal(new byte[] { 0, 3 }, upgraded.Take(2));

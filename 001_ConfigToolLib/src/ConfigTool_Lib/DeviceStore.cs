@@ -79,7 +79,7 @@ namespace ConfigTool_Lib
             for (int i = 0; i < removed.Count; i++)
             {
                 DeviceBase gone = removed[i];
-                List<DeviceBase> affected = this.AffectedByDeleting(gone);
+                List<DeviceBase> affected = this.affectedBy(gone);
                 this.devices.Remove(gone);
                 foreach (DeviceBase d in this.devices)
                 {
@@ -112,9 +112,16 @@ namespace ConfigTool_Lib
         }
 
         /// <summary>
-        /// The other devices that report being affected by deleting this one.
+        /// The other devices that report being affected by deleting this one; devices the GUI put
+        /// in place of edited ones are bound first, as Remove does.
         /// </summary>
         public List<DeviceBase> AffectedByDeleting(DeviceBase device)
+        {
+            this.rebind();
+            return this.affectedBy(device);
+        }
+
+        private List<DeviceBase> affectedBy(DeviceBase device)
         {
             List<DeviceBase> affected = new List<DeviceBase>();
             foreach (DeviceBase d in this.devices)
@@ -276,9 +283,9 @@ namespace ConfigTool_Lib
         }
 
         /// <summary>
-        /// Points the mixes and hotkeys at the devices in the list by the APD index of the devices
-        /// they hold: the GUI puts an edited copy of a device in place of the device, and the copy
-        /// has its APD index.
+        /// Points the mixes, macros and hotkeys at the devices in the list by the APD index of the
+        /// devices they hold: the GUI puts an edited copy of a device in place of the device, and
+        /// the copy has its APD index.
         /// </summary>
         private void rebind()
         {
@@ -292,6 +299,10 @@ namespace ConfigTool_Lib
                 if (device is RFMixDevice)
                 {
                     ((RFMixDevice)device).ReplaceDevicesByAPDIndex(byApd);
+                }
+                if (device is MacroDevice)
+                {
+                    ((MacroDevice)device).SetDevices(this.devices);
                 }
             }
             foreach (ZoneInfo zone in this.zones)
