@@ -45,30 +45,6 @@ internal sealed partial class AppConfig
     }
 
     /// <summary>
-    /// Version line of the start screen.
-    /// </summary>
-    internal static string aze()
-    {
-        return GetVersion();
-    }
-
-    /// <summary>
-    /// First database line of the start screen.
-    /// </summary>
-    internal static string fz()
-    {
-        return GetDb1Date();
-    }
-
-    /// <summary>
-    /// Second database line of the start screen.
-    /// </summary>
-    internal static string ga()
-    {
-        return GetDb2Date();
-    }
-
-    /// <summary>
     /// Firmware versions this program brings along (8 MB and 32 MB remote), shown beside the
     /// version of the connected remote.
     /// </summary>

@@ -114,10 +114,10 @@ public sealed class FirmwarePanel : BasePanel
 
 	#region IR database and creation
 
-	//shows an error of the library with its description
+	//shows an error of the IR database with the program's text for a data or database error
 	private void ShowError(LibErrorCode code)
 	{
-		InfoPanel.ShowMessage(this, EnumUtil.GetMyEnumDescription(code), 2000, null, null);
+		InfoPanel.ShowMessage(this, LocalizedStrings.Text094(), 2000, null, null);
 	}
 
 	private void OnBrandsRead(LibErrorCode code, List<string> brands)
@@ -390,19 +390,6 @@ public sealed class FirmwarePanel : BasePanel
 		while ((object)System.Threading.Interlocked.CompareExchange(ref onResult, newEventval, oldEventval) != (object)oldEventval);
 	}
 
-	public void RemoveResultHandler(ResultHandler value)
-	{
-		ResultHandler oldEventval;
-		ResultHandler newEventval;
-
-		do
-		{
-			oldEventval = onResult;
-			newEventval = (ResultHandler)Delegate.Remove(oldEventval, value);
-		}
-		while ((object)System.Threading.Interlocked.CompareExchange(ref onResult, newEventval, oldEventval) != (object)oldEventval);
-	}
-
 	//callback if unsaved entry could exist
 	private void OnDiscardConfirmed(DialogResult res, object obj)
 	{
@@ -557,14 +544,14 @@ public sealed class FirmwarePanel : BasePanel
 		// contentPanel
 		// 
 		this.contentPanel.Location = new Point(176, 0);
-		this.contentPanel.Name = "contentPanel";
+		this.contentPanel.Name = ResourceStrings.DecodeString(1055513406);
 		this.contentPanel.Size = new Size(841, 556);
 		this.contentPanel.TabIndex = 1;
 		// 
 		// sideMenu
 		// 
 		this.sideMenu.Location = new Point(0, 0);
-		this.sideMenu.Name = "sideMenu";
+		this.sideMenu.Name = ResourceStrings.DecodeString(1055513362);
 		this.sideMenu.Size = new Size(176, 556);
 		this.sideMenu.TabIndex = 0;
 		this.sideMenu.AddMenuSelectedHandler(new SideMenu.MenuSelectedHandler(SelectMenu));

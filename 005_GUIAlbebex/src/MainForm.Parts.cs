@@ -69,7 +69,6 @@ public sealed partial class MainForm
         _UCAbout.RegisterHandler(new BasePanel.BaseHandler(OnProjectChanged));
 
         _cToolLib.OnLoadFile += new ConfigToolLib.OnLoadFileDel(OnLoadFile);
-        _cToolLib.OnMRUploadDevicesProgress += new ConfigToolLib.OnMRUploadDevicesProgressDel(OnDevicesReadFromRemote);
 
         downloadControl.ConfigureTab(TabBar.TabButtonId.TabButton1, LocalizedStrings.Text238(), true, false);
         downloadControl.ConfigureTab(TabBar.TabButtonId.TabButton2, LocalizedStrings.Text239(), true, false);
@@ -205,17 +204,6 @@ public sealed partial class MainForm
     }
 
     /// <summary>
-    /// Devices read from the remote become part of the project.
-    /// </summary>
-    private void OnDevicesReadFromRemote(LibErrorCode errorCode, int percent, bool macroChanged)
-    {
-        if (errorCode == LibErrorCode.NoError)
-        {
-            _projectChanged = true;
-        }
-    }
-
-    /// <summary>
     /// The four commands of the start screen.
     /// </summary>
     private void OnStartCommand(ButtonCommand command)
@@ -277,8 +265,8 @@ public sealed partial class MainForm
     }
 
     /// <summary>
-    /// Asks where to save a changed project, proposing the file it came from; Cancel closes
-    /// without saving.
+    /// Asks where to save a changed project, proposing the file it came from as an XML project
+    /// (an old binary project is not overwritten); Cancel closes without saving.
     /// </summary>
     private void SaveChangedProject()
     {
@@ -287,7 +275,7 @@ public sealed partial class MainForm
             dialog.InitialDirectory = AppConfig.GetWorkFolder();
             if (_projectFile != null)
             {
-                dialog.FileName = _projectFile;
+                dialog.FileName = System.IO.Path.ChangeExtension(_projectFile, "xml");
             }
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {

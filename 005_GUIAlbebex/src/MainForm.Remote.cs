@@ -18,8 +18,9 @@ public sealed partial class MainForm
     private MethodInvoker _remoteJobStart;
 
     /// <summary>
-    /// Set when the last information read found a firmware the program cannot work with; then
-    /// ProgressPanel's button updates the firmware, erasing the flash, instead of trying again.
+    /// Set when the last information read found a firmware older than the program can work with;
+    /// then ProgressPanel's button updates the firmware, erasing the flash, instead of trying again.
+    /// A newer firmware, a foreign product or missing firmware limits are only tried again.
     /// </summary>
     private bool _firmwareUpdateNeeded;
 
@@ -31,8 +32,9 @@ public sealed partial class MainForm
     private bool _writeWithoutReading;
 
     /// <summary>
-    /// Name the remote reported last; a different name kept for it on the name view is written to
-    /// the remote on the next refresh.
+    /// The project's name for the remote (MRemoteGetName) when the remote's information was read
+    /// last; a name the user kept on the name view since then is written to the remote on the next
+    /// refresh.
     /// </summary>
     private string _remoteName = string.Empty;
 
@@ -89,11 +91,13 @@ public sealed partial class MainForm
     }
 
     /// <summary>
-    /// Gives the page and the tabs back.
+    /// Gives the page and the tabs back; every job passes here at its end, after an error or a
+    /// cancel too.
     /// </summary>
     private void CloseRemoteJob()
     {
         downloadControl.Enabled = true;
+        _UCRemote.EndOperation();
         _UCQuickUpdater.Visible = false;
         _UCQuickUpdater.SetViewState(ProgressPanel.ViewState.None);
         buttonCancel.Visible = false;
@@ -115,7 +119,6 @@ public sealed partial class MainForm
         {
             return;
         }
-        _UCRemote.EndOperation();
         if (_remoteJob == ProgressPanel.ViewState.DownloadDevices && _cToolLib.MergeDiffersFromDeviceList)
         {
             _cToolLib.SetMergedDeviceListAsDefault();
@@ -170,13 +173,21 @@ public sealed partial class MainForm
             return;
         }
         bool usable = status == MRemoteIDs.Status.AllOK || status == MRemoteIDs.Status.FirmwareUpdatePossible;
-        _firmwareUpdateNeeded = !usable;
-        _remoteName = properties.Name;
+        _firmwareUpdateNeeded = status == MRemoteIDs.Status.FirmwareTooOld;
+        _remoteName = _cToolLib.MRemoteGetName();
         _UCRemote.ShowMessage(usable ? properties.Name : string.Empty);
     }
 
+    /// <summary>
+    /// Devices read from the remote become part of the project; the read before a write does not
+    /// change it.
+    /// </summary>
     private void OnRemoteDevicesRead(LibErrorCode errorCode, int percent, bool macroChanged)
     {
+        if (_remoteJob == ProgressPanel.ViewState.UploadDevices && errorCode == LibErrorCode.NoError)
+        {
+            _projectChanged = true;
+        }
         if (_remoteJob == ProgressPanel.ViewState.DownloadDevices && errorCode != LibErrorCode.NoError && errorCode != LibErrorCode.MouseRemoteNotFound)
         {
             _writeWithoutReading = true;
@@ -213,16 +224,17 @@ public sealed partial class MainForm
     }
 
     /// <summary>
-    /// MainPanel's refresh. A name the name view kept for the connected remote (MRemoteSetName)
-    /// that differs from the name the remote reported is written first; otherwise the remote's
-    /// information is read.
+    /// MainPanel's refresh. A name the user kept on the name view (MRemoteSetName) since the last
+    /// read is written first, into a copy of the connected remote's properties; otherwise the
+    /// remote's information is read.
     /// </summary>
     private void OnRemoteRefresh()
     {
         string name = _cToolLib.MRemoteGetName();
-        MRemoteProperties remote = _cToolLib.ConnectedMRemote;
-        if (_cToolLib.MRConnected && remote != null && name != string.Empty && name != _remoteName)
+        MRemoteProperties connected = _cToolLib.ConnectedMRemote;
+        if (_cToolLib.MRConnected && connected != null && name != string.Empty && name != _remoteName)
         {
+            MRemoteProperties remote = new MRemoteProperties(connected.Serialize(), new byte[] { (byte)connected.Display });
             remote.Name = name;
             StartRemoteJob(ProgressPanel.ViewState.WriteProperties, delegate { _cToolLib.MRemoteWriteMRemotePropertiesA(remote); });
             return;

@@ -81,25 +81,25 @@ public sealed class NameDisplayPanel : UserControl
         lbTitle.AutoSize = true;
         lbTitle.Font = new System.Drawing.Font(ResourceStrings.DecodeString(1055511794), 21.75f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
         lbTitle.Location = new System.Drawing.Point(60, 25);
-        lbTitle.Name = "lbTitle";
+        lbTitle.Name = ResourceStrings.DecodeString(1055513163);
         lbTitle.Size = new System.Drawing.Size(126, 27);
         lbTitle.TabIndex = 0;
         // lbDescription
         lbDescription.Font = new System.Drawing.Font(ResourceStrings.DecodeString(1055511794), 16F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
         lbDescription.Location = new System.Drawing.Point(62, 64);
-        lbDescription.Name = "lbDescription";
+        lbDescription.Name = ResourceStrings.DecodeString(1055513182);
         lbDescription.Size = new System.Drawing.Size(701, 19);
         lbDescription.TabIndex = 1;
         // lbName
         lbName.AutoSize = true;
         lbName.Font = new System.Drawing.Font(ResourceStrings.DecodeString(1055511794), 16F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, 0);
         lbName.Location = new System.Drawing.Point(62, 124);
-        lbName.Name = "lbName";
+        lbName.Name = ResourceStrings.DecodeString(1055514187);
         lbName.Size = new System.Drawing.Size(83, 19);
         lbName.TabIndex = 2;
         // txtName
         txtName.Location = new System.Drawing.Point(65, 150);
-        txtName.Name = "txtName";
+        txtName.Name = ResourceStrings.DecodeString(1055514208);
         txtName.Size = new System.Drawing.Size(334, 24);
         txtName.TabIndex = 3;
         // btnWrite

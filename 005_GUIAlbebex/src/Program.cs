@@ -20,14 +20,16 @@ internal static class Program
     /// </summary>
     private static void ApplySettings()
     {
+        // The neutral cultures by their numbers (German 0x07, English 0x09): their names are the
+        // hidden language keys AppConfig compares with.
         CultureInfo culture;
         if (AppConfig.GetLanguage() == AppConfig.LanguageKind.German)
         {
-            culture = new CultureInfo("de");
+            culture = new CultureInfo(0x07);
         }
         else
         {
-            culture = new CultureInfo("en");
+            culture = new CultureInfo(0x09);
         }
         LocalizedStrings.SetCulture(culture);
         ImageResources.SetResourceCulture(culture);

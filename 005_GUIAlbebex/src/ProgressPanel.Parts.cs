@@ -71,19 +71,6 @@ public sealed partial class ProgressPanel
         while ((object)current != (object)previous);
     }
 
-    public void RemoveProgressHandler(ProgressHandler handler)
-    {
-        ProgressHandler current = _updateHandler;
-        ProgressHandler previous;
-        do
-        {
-            previous = current;
-            ProgressHandler value = (ProgressHandler)Delegate.Remove(previous, handler);
-            current = Interlocked.CompareExchange<ProgressHandler>(ref _updateHandler, value, previous);
-        }
-        while ((object)current != (object)previous);
-    }
-
     public void AddRefreshHandler(RefreshHandler handler)
     {
         RefreshHandler current = _refreshHandler;
@@ -92,19 +79,6 @@ public sealed partial class ProgressPanel
         {
             previous = current;
             RefreshHandler value = (RefreshHandler)Delegate.Combine(previous, handler);
-            current = Interlocked.CompareExchange<RefreshHandler>(ref _refreshHandler, value, previous);
-        }
-        while ((object)current != (object)previous);
-    }
-
-    public void RemoveRefreshHandler(RefreshHandler handler)
-    {
-        RefreshHandler current = _refreshHandler;
-        RefreshHandler previous;
-        do
-        {
-            previous = current;
-            RefreshHandler value = (RefreshHandler)Delegate.Remove(previous, handler);
             current = Interlocked.CompareExchange<RefreshHandler>(ref _refreshHandler, value, previous);
         }
         while ((object)current != (object)previous);
@@ -260,7 +234,7 @@ public sealed partial class ProgressPanel
             Finish(true, _deviceCountMRActivateError6);
             return;
         }
-        lblInfo1.Text = _numberWaitWithName + " " + properties.Name;
+        lblInfo1.Text = _numberWaitWithName + ResourceStrings.DecodeString(1055511015) + properties.Name;
         if (status == MRemoteIDs.Status.AllOK || status == MRemoteIDs.Status.FirmwareUpdatePossible)
         {
             if (_typeChange == ViewState.Lookup)
@@ -561,7 +535,7 @@ public sealed partial class ProgressPanel
         lblTitle.Font = new Font(ResourceStrings.DecodeString(1055511794), 22f, FontStyle.Regular, GraphicsUnit.Pixel, 0);
         lblTitle.ForeColor = Color.White;
         lblTitle.Location = new Point(20, 20);
-        lblTitle.Name = "lblTitle";
+        lblTitle.Name = ResourceStrings.DecodeString(1055513163);
         lblTitle.Size = new Size(600, 27);
         lblTitle.TabIndex = 0;
         lblVersion.Font = new Font(ResourceStrings.DecodeString(1055511794), 12f, FontStyle.Regular, GraphicsUnit.Pixel, 0);

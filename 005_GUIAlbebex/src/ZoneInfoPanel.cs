@@ -43,9 +43,9 @@ public sealed partial class ZoneInfoPanel : UserControl
         btnCreateProject.SetText(LocalizedStrings.Text206());
         
         // Four leading spaces indent the version text within its label.
-        btnVersionInfo.Text = "    " + AppConfig.aze();
-        btnNaPartName.Text = AppConfig.fz();
-        btnProfile.Text = AppConfig.ga();
+        btnVersionInfo.Text = "    " + AppConfig.GetVersion();
+        btnNaPartName.Text = AppConfig.GetDb1Date();
+        btnProfile.Text = AppConfig.GetDb2Date();
     }
 
     public void AddCommandHandler(ButtonCommandHandler handler)

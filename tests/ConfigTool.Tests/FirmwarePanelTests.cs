@@ -178,7 +178,8 @@ namespace ConfigTool.Tests
 
                 Assert.True(UiThread.WaitFor(InfoPanel.IsOpen, WaitMs), "no message");
                 object message = typeof(InfoPanel).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                Assert.Equal(EnumUtil.GetMyEnumDescription(LibErrorCode.DatabaseReadError), Field<Label>(message, "lblLoading").Text);
+                // The program's data or database error text (Text094); its stand-in gives the text's number.
+                Assert.Equal("1055521582", Field<Label>(message, "lblLoading").Text);
                 ItemSelectionForm creation = Field<ItemSelectionForm>(page, "itemSelection");
                 Assert.True(Field<Label>(creation, "label_path").Visible);
                 Assert.Empty(Field<ListBox>(creation, "listModels").Items);
