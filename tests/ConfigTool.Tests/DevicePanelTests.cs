@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ConfigTool_Lib;
 using ConfigTool_Lib.Device;
 using ConfigTool_Lib.Keys;
 using SyviNix;
 using Xunit;
+using static ConfigTool.Tests.GuiHarness;
 
 namespace ConfigTool.Tests
 {
@@ -21,54 +20,25 @@ namespace ConfigTool.Tests
     [Collection("GUI")]
     public class DevicePanelTests
     {
-        private const int WaitMs = 10000;
-        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
         /// <summary>
         /// Opens the project (a new one without a file) in a new main window, on the RF page.
         /// </summary>
         private static void WithDevicePage(string oldProject, Action<DevicePanel, ConfigToolLib> steps)
         {
-            UiThread.Run(() =>
+            WithMainForm(form =>
             {
-                Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-                MainForm form = new MainForm();
-                try
+                DevicePanel page = Field<DevicePanel>(form, "_UCMenu");
+                if (oldProject == null)
                 {
-                    form.Show();
-                    DevicePanel page = Field<DevicePanel>(form, "_UCMenu");
-                    if (oldProject == null)
-                    {
-                        Call(Field<ZoneInfoPanel>(form, "_UCCopyMemory"), "OnCreateProjectClick", null, EventArgs.Empty);
-                    }
-                    else
-                    {
-                        Call(form, "OpenProject", oldProject);
-                    }
-                    Assert.True(UiThread.WaitFor(() => page.Visible, WaitMs), "the RF page does not open");
-                    steps(page, Field<ConfigToolLib>(form, "_cToolLib"));
+                    CallPrivate(Field<ZoneInfoPanel>(form, "_UCCopyMemory"), "OnCreateProjectClick", null, EventArgs.Empty);
                 }
-                finally
+                else
                 {
-                    form.GetType().GetField("_projectChanged", Private).SetValue(form, false);
-                    form.Close();
+                    CallPrivate(form, "OpenProject", oldProject);
                 }
+                Assert.True(UiThread.WaitFor(() => page.Visible, WaitMs), "the RF page does not open");
+                steps(page, Field<ConfigToolLib>(form, "_cToolLib"));
             });
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
-        }
-
-        private static object Call(object owner, string name, params object[] args)
-        {
-            return owner.GetType().GetMethod(name, Private).Invoke(owner, args);
-        }
-
-        private static void Click(object owner, string button)
-        {
-            Field<Button>(owner, button).PerformClick();
         }
 
         /// <summary>
@@ -76,7 +46,7 @@ namespace ConfigTool.Tests
         /// </summary>
         private static object Context(string type, string valueField, object state, object value)
         {
-            object context = Activator.CreateInstance(typeof(MainForm).Assembly.GetType(type), true);
+            object context = Activator.CreateInstance(Gui.GetType(type), true);
             context.GetType().GetField("State").SetValue(context, state);
             context.GetType().GetField(valueField).SetValue(context, value);
             return context;
@@ -87,10 +57,8 @@ namespace ConfigTool.Tests
         /// </summary>
         private static void Drop(RemoteControlPanel panel, MRKeyValue key, object data)
         {
-            Rectangle field = (Rectangle)Call(panel, "GetKeyBounds", (int)key);
-            Point point = panel.PointToScreen(new Point(field.X + field.Width / 2, field.Y + field.Height / 2));
-            DragEventArgs drop = new DragEventArgs(new DataObject(data), 0, point.X, point.Y, DragDropEffects.Move, DragDropEffects.Move);
-            typeof(Control).GetMethod("OnDragDrop", Private).Invoke(panel, new object[] { drop });
+            Rectangle field = (Rectangle)CallPrivate(panel, "GetKeyBounds", (int)key);
+            GuiHarness.Drop(panel, data, panel.PointToScreen(new Point(field.X + field.Width / 2, field.Y + field.Height / 2)));
         }
 
         [Fact]
@@ -123,7 +91,7 @@ namespace ConfigTool.Tests
                 Assert.True(InfoPanel.IsOpen(), "no question before deleting a device a macro uses");
                 Assert.Contains(rf, lib.DeviceList);
 
-                Click(typeof(InfoPanel).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), "btnFirst");
+                Click(InfoPanelInstance(), "btnFirst");
                 Assert.DoesNotContain(rf, lib.DeviceList);
                 Assert.Empty(list.Items);
             });
@@ -137,58 +105,50 @@ namespace ConfigTool.Tests
             OldProjectFile.AddIrDevice(apds, 1, "TV", 0, 1);
             // A macro that sends TV's Key 00 once.
             OldProjectFile.AddMacro(apds, 2, "Macro", 1, 0x01, 0, 1, 0, 0xFF);
-            string path = OldProjectFile.Write(apds);
-            try
+            WithProjectFile(apds, path => WithDevicePage(path, (page, lib) =>
             {
-                WithDevicePage(path, (page, lib) =>
-                {
-                    RFDevice rf = lib.DeviceList.OfType<RFDevice>().Single();
-                    IRDevice tv = lib.DeviceList.OfType<IRDevice>().Single();
-                    MacroDevice macro = lib.DeviceList.OfType<MacroDevice>().Single();
+                RFDevice rf = lib.DeviceList.OfType<RFDevice>().Single();
+                IRDevice tv = lib.DeviceList.OfType<IRDevice>().Single();
+                MacroDevice macro = lib.DeviceList.OfType<MacroDevice>().Single();
 
-                    Click(Field<SideMenu>(page, "sideMenu"), "button3");
-                    DeviceMappingForm mapping = Field<DeviceMappingForm>(page, "deviceMapping");
-                    Assert.True(mapping.Visible);
-                    ComboBox targets = Field<ComboBox>(mapping, "cmbTargetRF");
-                    RemoteControlPanel rfKeys = Field<RemoteControlPanel>(mapping, "pnlTargetRFSlot");
-                    RemoteControlPanel irKeys = Field<RemoteControlPanel>(mapping, "pnlMRKeys");
-                    Field<ComboBox>(mapping, "cmbBaseDevice").SelectedItem = rf;
-                    targets.SelectedItem = tv;
-                    Drop(rfKeys, MRKeyValue.KEY_10, Context("KeyValueContext", "KeyValue", irKeys, MRKeyValue.KEY_00));
-                    targets.SelectedIndex = targets.Items.Count - 1;
-                    Drop(rfKeys, MRKeyValue.KEY_11, Context("DeviceContext", "Device", Field<ListBox>(mapping, "cmbBaseMacro"), macro));
-                    Field<TextBox>(mapping, "txtDevice").Text = "Mix";
-                    Click(mapping, "btnReset");
+                Click(Field<SideMenu>(page, "sideMenu"), "button3");
+                DeviceMappingForm mapping = Field<DeviceMappingForm>(page, "deviceMapping");
+                Assert.True(mapping.Visible);
+                ComboBox targets = Field<ComboBox>(mapping, "cmbTargetRF");
+                RemoteControlPanel rfKeys = Field<RemoteControlPanel>(mapping, "pnlTargetRFSlot");
+                RemoteControlPanel irKeys = Field<RemoteControlPanel>(mapping, "pnlMRKeys");
+                Field<ComboBox>(mapping, "cmbBaseDevice").SelectedItem = rf;
+                targets.SelectedItem = tv;
+                Drop(rfKeys, MRKeyValue.KEY_10, Context("KeyValueContext", "KeyValue", irKeys, MRKeyValue.KEY_00));
+                targets.SelectedIndex = targets.Items.Count - 1;
+                Drop(rfKeys, MRKeyValue.KEY_11, Context("DeviceContext", "Device", Field<ListBox>(mapping, "cmbBaseMacro"), macro));
+                Field<TextBox>(mapping, "txtDevice").Text = "Mix";
+                Click(mapping, "btnReset");
 
-                    Assert.True(UiThread.WaitFor(() => lib.DeviceList.OfType<RFMixDevice>().Any(), WaitMs), "the mix device is not added");
-                    RFMixDevice mix = lib.DeviceList.OfType<RFMixDevice>().Single();
-                    Assert.Equal("Mix", mix.Name);
-                    Assert.Same(rf, mix.BaseDevice);
-                    Assert.Equal(Tuple.Create<DeviceBase, string>(tv, tv.GetFunction(MRKeyValue.KEY_00)), mix.GetFunction(MRKeyValue.KEY_10));
-                    Assert.Same(macro, mix.GetFunction(MRKeyValue.KEY_11).Item1);
+                Assert.True(UiThread.WaitFor(() => lib.DeviceList.OfType<RFMixDevice>().Any(), WaitMs), "the mix device is not added");
+                RFMixDevice mix = lib.DeviceList.OfType<RFMixDevice>().Single();
+                Assert.Equal("Mix", mix.Name);
+                Assert.Same(rf, mix.BaseDevice);
+                Assert.Equal(Tuple.Create<DeviceBase, string>(tv, tv.GetFunction(MRKeyValue.KEY_00)), mix.GetFunction(MRKeyValue.KEY_10));
+                Assert.Same(macro, mix.GetFunction(MRKeyValue.KEY_11).Item1);
 
-                    // The message about the new mix closes by itself and brings the device list back.
-                    DeviceSelectionForm selection = Field<DeviceSelectionForm>(page, "deviceSelection");
-                    Assert.True(UiThread.WaitFor(() => selection.Visible, WaitMs), "the device list does not come back");
-                    Field<ListBox>(selection, "deviceListBox").SelectedItem = mix;
-                    Click(selection, "chooseButton");
-                    Assert.True(mapping.Visible);
-                    Assert.Equal(DeviceMappingForm.MappingMode.Edit, mapping.GetMappingMode());
-                    targets.SelectedItem = tv;
-                    Drop(rfKeys, MRKeyValue.KEY_12, Context("KeyValueContext", "KeyValue", irKeys, MRKeyValue.KEY_01));
-                    Click(mapping, "btnReset");
+                // The message about the new mix closes by itself and brings the device list back.
+                DeviceSelectionForm selection = Field<DeviceSelectionForm>(page, "deviceSelection");
+                Assert.True(UiThread.WaitFor(() => selection.Visible, WaitMs), "the device list does not come back");
+                Field<ListBox>(selection, "deviceListBox").SelectedItem = mix;
+                Click(selection, "chooseButton");
+                Assert.True(mapping.Visible);
+                Assert.Equal(DeviceMappingForm.MappingMode.Edit, mapping.GetMappingMode());
+                targets.SelectedItem = tv;
+                Drop(rfKeys, MRKeyValue.KEY_12, Context("KeyValueContext", "KeyValue", irKeys, MRKeyValue.KEY_01));
+                Click(mapping, "btnReset");
 
-                    RFMixDevice edited = lib.DeviceList.OfType<RFMixDevice>().Single();
-                    Assert.NotSame(mix, edited);
-                    Assert.Equal(new List<MRKeyValue> { MRKeyValue.KEY_10, MRKeyValue.KEY_11, MRKeyValue.KEY_12 }, edited.GetMappedMRKeys().OrderBy(k => k).ToList());
-                    Assert.Equal(tv.GetFunction(MRKeyValue.KEY_01), edited.GetFunction(MRKeyValue.KEY_12).Item2);
-                    Assert.Same(macro, edited.GetFunction(MRKeyValue.KEY_11).Item1);
-                });
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+                RFMixDevice edited = lib.DeviceList.OfType<RFMixDevice>().Single();
+                Assert.NotSame(mix, edited);
+                Assert.Equal(new List<MRKeyValue> { MRKeyValue.KEY_10, MRKeyValue.KEY_11, MRKeyValue.KEY_12 }, edited.GetMappedMRKeys().OrderBy(k => k).ToList());
+                Assert.Equal(tv.GetFunction(MRKeyValue.KEY_01), edited.GetFunction(MRKeyValue.KEY_12).Item2);
+                Assert.Same(macro, edited.GetFunction(MRKeyValue.KEY_11).Item1);
+            }));
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ConfigTool_Lib;
 using ConfigTool_Lib.Device;
@@ -9,6 +7,7 @@ using ConfigTool_Lib.Keys;
 using ConfigTool_Tools;
 using SyviNix;
 using Xunit;
+using static ConfigTool.Tests.GuiHarness;
 
 namespace ConfigTool.Tests
 {
@@ -20,9 +19,6 @@ namespace ConfigTool.Tests
     [Collection("GUI")]
     public class FirmwarePanelTests
     {
-        private const int WaitMs = 10000;
-        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
         /// <summary>
         /// Opens the old project in a new main window and clicks the IR page's tab.
         /// </summary>
@@ -32,52 +28,20 @@ namespace ConfigTool.Tests
             OldProjectFile.AddIrDevice(apds, 0, "TV", 0, 1);
             OldProjectFile.AddIrDevice(apds, 1, "DVD", 2, 3);
             OldProjectFile.AddIrMix(apds, 2, "Mix", 0, 5, 0, 0);
-            string path = OldProjectFile.Write(apds);
-            try
+            WithOldProject(apds, (form, lib) =>
             {
-                UiThread.Run(() =>
-                {
-                    Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-                    MainForm form = new MainForm();
-                    try
-                    {
-                        form.Show();
-                        ConfigToolLib lib = Field<ConfigToolLib>(form, "_cToolLib");
-                        form.GetType().GetMethod("OpenProject", Private).Invoke(form, new object[] { path });
-                        Assert.True(UiThread.WaitFor(() => Field<Control>(form, "_UCMenu").Visible, WaitMs), "the old project does not open");
-                        Assert.Single(lib.DeviceList.OfType<IRMixDevice>());
+                Assert.Single(lib.DeviceList.OfType<IRMixDevice>());
 
-                        Field<Button>(Field<TabBar>(form, "downloadControl"), "tabButton2").PerformClick();
-                        FirmwarePanel page = Field<FirmwarePanel>(form, "_UCUpdateMenu");
-                        Assert.True(page.Visible);
-                        steps(page, lib);
-                    }
-                    finally
-                    {
-                        form.GetType().GetField("_projectChanged", Private).SetValue(form, false);
-                        form.Close();
-                    }
-                });
-            }
-            finally
-            {
-                File.Delete(path);
-            }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
-        }
-
-        private static void Call(object owner, string name, params object[] args)
-        {
-            owner.GetType().GetMethod(name, Private).Invoke(owner, args);
+                ClickTab(form, 2);
+                FirmwarePanel page = Field<FirmwarePanel>(form, "_UCUpdateMenu");
+                Assert.True(page.Visible);
+                steps(page, lib);
+            });
         }
 
         private static void ClickMenu(FirmwarePanel page, int button)
         {
-            Field<Button>(Field<SideMenu>(page, "sideMenu"), "button" + button).PerformClick();
+            Click(Field<SideMenu>(page, "sideMenu"), "button" + button);
         }
 
         [Fact]
@@ -133,7 +97,7 @@ namespace ConfigTool.Tests
                 Assert.True(keys.Visible);
 
                 // The function name dragged from the list onto Key 00 of the remote.
-                Call(keys, "OnTextDropped", Field<RemoteControlPanel>(keys, "remoteControl"), MRKeyValue.KEY_00, newFunction);
+                CallPrivate(keys, "OnTextDropped", Field<RemoteControlPanel>(keys, "remoteControl"), MRKeyValue.KEY_00, newFunction);
                 Assert.Equal(oldFunction, tv.GetFunction(MRKeyValue.KEY_00));
                 Field<Button>(keys, "btn_Save").PerformClick();
 
@@ -156,8 +120,8 @@ namespace ConfigTool.Tests
 
                 // DVD's keys dragged from the target panel onto TV's keys.
                 RemoteControlPanel source = Field<RemoteControlPanel>(mixPanel, "sourceKeyPanel");
-                Call(mixPanel, "OnSourceKeyDropped", source, MRKeyValue.KEY_00, MRKeyValue.KEY_02);
-                Call(mixPanel, "OnSourceKeyDropped", source, MRKeyValue.KEY_01, MRKeyValue.KEY_03);
+                CallPrivate(mixPanel, "OnSourceKeyDropped", source, MRKeyValue.KEY_00, MRKeyValue.KEY_02);
+                CallPrivate(mixPanel, "OnSourceKeyDropped", source, MRKeyValue.KEY_01, MRKeyValue.KEY_03);
                 Field<Button>(mixPanel, "saveButton").PerformClick();
 
                 Assert.True(UiThread.WaitFor(() => lib.DeviceList.Any(d => d.Name == "TV+DVD"), WaitMs), "the mix is not added");
@@ -177,7 +141,7 @@ namespace ConfigTool.Tests
                 ClickMenu(page, 2);
 
                 Assert.True(UiThread.WaitFor(InfoPanel.IsOpen, WaitMs), "no message");
-                object message = typeof(InfoPanel).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                object message = InfoPanelInstance();
                 // The program's data or database error text (Text094); its stand-in gives the text's number.
                 Assert.Equal("1055521582", Field<Label>(message, "lblLoading").Text);
                 ItemSelectionForm creation = Field<ItemSelectionForm>(page, "itemSelection");

@@ -1,11 +1,11 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ConfigTool_Lib;
 using ConfigTool_Lib.Device;
 using Xunit;
+using static ConfigTool.Tests.GuiHarness;
 
 namespace ConfigTool.Tests
 {
@@ -17,42 +17,6 @@ namespace ConfigTool.Tests
     [Collection("GUI")]
     public class MainFormTests
     {
-        private const int WaitMs = 10000;
-
-        /// <summary>
-        /// Shows a new main window on the UI thread, hands it to the steps, and closes it at the
-        /// end whatever the steps did.
-        /// </summary>
-        private static void WithMainForm(Action<MainForm> steps)
-        {
-            UiThread.Run(() =>
-            {
-                Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-                MainForm form = new MainForm();
-                try
-                {
-                    form.Show();
-                    steps(form);
-                }
-                finally
-                {
-                    // A changed project would ask where to save it on closing.
-                    form.GetType().GetField("_projectChanged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, false);
-                    form.Close();
-                }
-            });
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void CallPrivate(object owner, string name, params object[] args)
-        {
-            owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-        }
-
         /// <summary>
         /// The library's worker builds its database context and device controller on its first
         /// pass; the synchronous calls need them.
@@ -93,7 +57,7 @@ namespace ConfigTool.Tests
                 Control[] pages = Pages(form);
                 for (int i = pages.Length - 1; i >= 0; i--)
                 {
-                    Field<Button>(tabBar, "tabButton" + (i + 1)).PerformClick();
+                    ClickTab(form, i + 1);
                     Application.DoEvents();
                     for (int j = 0; j < pages.Length; j++)
                     {
@@ -155,8 +119,7 @@ namespace ConfigTool.Tests
             Thread worker = null;
             UiThread.Run(() =>
             {
-                Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-                MainForm form = new MainForm();
+                MainForm form = NewMainForm();
                 form.Show();
                 worker = Field<Thread>(Field<ConfigToolLib>(form, "_cToolLib"), "configToolThread");
                 Assert.True(worker.IsAlive);

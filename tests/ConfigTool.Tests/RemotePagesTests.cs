@@ -1,11 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ConfigTool_Lib;
 using Xunit;
+using static ConfigTool.Tests.GuiHarness;
 
 namespace ConfigTool.Tests
 {
@@ -23,13 +23,14 @@ namespace ConfigTool.Tests
         private MainForm form;
 
         /// <summary>
-        /// A remote with firmware 1.22 and the 8 MB display (display code 2 at 0x1AF of the user
-        /// page) and no device data: its flash is erased.
+        /// A remote with firmware 1.22 (the program's current and minimum version) or 1.firmwareMinor, and
+        /// the 8 MB display (display code 2 at 0x1AF of the user page) and no device data: its flash
+        /// is erased.
         /// </summary>
-        private void WriteRemote(string name)
+        private void WriteRemote(string name, byte firmwareMinor = 22)
         {
             byte[] bytes = Enumerable.Repeat((byte)0xFF, UserPage + 0x200).ToArray();
-            byte[] page = new MRemoteProperties(0x42, 0x1234, 4711, 3, 1, 22, 0, false, name).Serialize();
+            byte[] page = new MRemoteProperties(0x42, 0x1234, 4711, 3, 1, firmwareMinor, 0, false, name).Serialize();
             Array.Copy(page, 0, bytes, UserPage, page.Length);
             bytes[UserPage + 0x1AF] = 2;
             File.WriteAllBytes(image, bytes);
@@ -41,8 +42,7 @@ namespace ConfigTool.Tests
             JavaPlaceholder.OnPath();
             UiThread.Run(() =>
             {
-                Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-                form = new MainForm();
+                form = NewMainForm();
                 form.Show();
             });
             Assert.True(WaitOnUi(() => Field<object>(Lib, "handler") != null, JobMs), "the library's worker did not start");
@@ -54,23 +54,12 @@ namespace ConfigTool.Tests
             {
                 UiThread.Run(() =>
                 {
-                    SetField(form, "_projectChanged", false);
                     SetField(form, "_mrTaskIsOpen", false);
-                    form.Close();
+                    CloseMainForm(form);
                 });
             }
             Environment.SetEnvironmentVariable("MR_STUB_IMAGE", null);
             File.Delete(image);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void SetField(object owner, string name, object value)
-        {
-            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(owner, value);
         }
 
         private ConfigToolLib Lib
@@ -106,7 +95,7 @@ namespace ConfigTool.Tests
             UiThread.Run(() =>
             {
                 Control page = Field<Control>(form, pageField);
-                form.GetType().GetMethod("ShowPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { page });
+                CallPrivate(form, "ShowPage", page);
                 SideMenu menu = Field<SideMenu>(page, pageField == "_UCRemote" ? "panelMenu" : "sideMenu");
                 Field<Button>(menu, menuButton).PerformClick();
                 Field<Button>(view(page), button).PerformClick();
@@ -116,6 +105,15 @@ namespace ConfigTool.Tests
         private void RefreshRemote()
         {
             Click("_UCClearMemory", "button2", page => Field<Control>(page, "messagePanel"), "btnRefresh");
+        }
+
+        /// <summary>
+        /// ProgressPanel's button after an error. The picture button has no PerformClick; its click
+        /// is raised as a mouse click does.
+        /// </summary>
+        private void Retry()
+        {
+            UiThread.Run(() => Raise(Field<PictureBox>(Field<ProgressPanel>(form, "_UCQuickUpdater"), "picBoxRight"), "OnClick", EventArgs.Empty));
         }
 
         /// <summary>
@@ -149,7 +147,7 @@ namespace ConfigTool.Tests
                 DetailsView details = Field<DetailsView>(page, "detailsView");
                 Assert.True(details.Visible);
                 Assert.Equal("Remote1", Field<Label>(details, "lbInfoIDV").Text);
-                string separator = (string)typeof(MainForm).Assembly.GetType("ResourceStrings").GetMethod("DecodeString").Invoke(null, new object[] { 1055508159 });
+                string separator = (string)Gui.GetType("ResourceStrings").GetMethod("DecodeString").Invoke(null, new object[] { 1055508159 });
                 Assert.Equal("1" + separator + "22", Field<Label>(details, "lbdispensorIDV").Text);
             });
         }
@@ -198,12 +196,7 @@ namespace ConfigTool.Tests
             // A new remote holds no devices to merge with: the read before the write fails, and
             // the panel's button then writes without reading.
             Assert.NotNull(JobEnd(JobMs));
-            UiThread.Run(() =>
-            {
-                // The picture button has no PerformClick; its click is raised as a mouse click does.
-                PictureBox retry = Field<PictureBox>(Field<ProgressPanel>(form, "_UCQuickUpdater"), "picBoxRight");
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(retry, new object[] { EventArgs.Empty });
-            });
+            Retry();
             Assert.Null(JobEnd(JobMs));
 
             UiThread.Run(() => Lib.Reset());
@@ -213,12 +206,13 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
-        public void FirmwareUpdateWritesTheFirmwareFileToTheRemote()
+        public void FirmwareUpdateWritesTheFirmwareFileToTheRemoteButARetryOnATooNewFirmwareDoesNot()
         {
-            WriteRemote("Remote1");
+            // Firmware 1.23 is newer than the program's current one.
+            WriteRemote("Remote1", 23);
             OpenMainForm();
             // The firmware file the settings name for the 8 MB remote, beside the program.
-            string firmware = (string)typeof(MainForm).Assembly.GetType("AppConfig").GetMethod("GetFirmware8MB", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            string firmware = (string)CallStatic("AppConfig", "GetFirmware8MB");
             string folder = Path.GetDirectoryName(firmware.Replace('\\', '/'));
             Directory.CreateDirectory(folder);
             byte[] bytes = new byte[0x8000 + 400896];
@@ -226,6 +220,16 @@ namespace ConfigTool.Tests
             File.WriteAllBytes(firmware, bytes);
             try
             {
+                // The retry after a too new firmware looks the remote up again and flashes nothing.
+                RefreshRemote();
+                string error = JobEnd(JobMs);
+                Assert.NotNull(error);
+                Retry();
+                Assert.Equal(error, JobEnd(JobMs));
+                Assert.True(File.ReadAllBytes(image).Take(UserPage).All(b => b == 0xFF), "the retry flashed the remote");
+                UiThread.Run(() => Field<Button>(form, "buttonCancel").PerformClick());
+
+                WriteRemote("Remote1");
                 RefreshRemote();
                 Assert.Null(JobEnd(JobMs));
 
@@ -256,7 +260,7 @@ namespace ConfigTool.Tests
                 Assert.True(Field<ProgressPanel>(form, "_UCQuickUpdater").Visible);
                 Field<Button>(form, "buttonCancel").PerformClick();
                 Assert.False(Field<ProgressPanel>(form, "_UCQuickUpdater").Visible);
-                Field<Button>(Field<TabBar>(form, "downloadControl"), "tabButton3").PerformClick();
+                ClickTab(form, 3);
                 Assert.True(Field<Control>(form, "_UCMenu").Visible);
             });
         }

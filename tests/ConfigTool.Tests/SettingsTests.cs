@@ -1,10 +1,10 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using ConfigTool_Tools;
 using System.Configuration;
 using Xunit;
+using static ConfigTool.Tests.GuiHarness;
 
 namespace ConfigTool.Tests
 {
@@ -15,18 +15,12 @@ namespace ConfigTool.Tests
     [Collection("GUI")]
     public class SettingsTests
     {
-        private static readonly Assembly Gui = typeof(MainForm).Assembly;
         private static readonly ApplicationSettingsBase Settings =
             (ApplicationSettingsBase)Gui.GetType("GUI_Albebex.Properties.Settings").GetProperty("Default").GetValue(null);
 
-        private static object Call(string type, string method)
-        {
-            return Gui.GetType(type).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-        }
-
         private static void ForgetAppConfig()
         {
-            Gui.GetType("AppConfig").GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Gui.GetType("AppConfig").GetField("_instance", PrivateStatic).SetValue(null, null);
         }
 
         [Fact]
@@ -38,13 +32,13 @@ namespace ConfigTool.Tests
             ForgetAppConfig();
             try
             {
-                Call("Program", "ApplySettings");
+                CallStatic("Program", "ApplySettings");
 
-                Assert.Equal("de", ((CultureInfo)Call("LocalizedStrings", "GetCulture")).Name);
-                Assert.Equal("de", ((CultureInfo)Call("ImageResources", "GetResourceCulture")).Name);
+                Assert.Equal("de", ((CultureInfo)CallStatic("LocalizedStrings", "GetCulture")).Name);
+                Assert.Equal("de", ((CultureInfo)CallStatic("ImageResources", "GetResourceCulture")).Name);
                 string marker = "settings-" + Guid.NewGuid().ToString("N");
                 MyDebug.WriteLine(marker);
-                using (var reader = new StreamReader(new FileStream((string)Call("AppConfig", "GetLogFilePath"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                using (var reader = new StreamReader(new FileStream((string)CallStatic("AppConfig", "GetLogFilePath"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     Assert.Contains(marker, reader.ReadToEnd());
                 }

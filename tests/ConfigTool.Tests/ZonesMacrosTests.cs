@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,6 +10,7 @@ using ConfigTool_Lib.Keys;
 using GUI_Albebex.PanelMacro;
 using SyviNix;
 using Xunit;
+using static ConfigTool.Tests.GuiHarness;
 
 namespace ConfigTool.Tests
 {
@@ -22,9 +22,6 @@ namespace ConfigTool.Tests
     [Collection("GUI")]
     public class ZonesMacrosTests
     {
-        private const int WaitMs = 10000;
-        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
         /// <summary>
         /// Opens the old project in a new main window and clicks the tab of the page (4 zones,
         /// 5 macros).
@@ -35,63 +32,18 @@ namespace ConfigTool.Tests
             OldProjectFile.AddIrDevice(apds, 0, "TV", 0, 1);
             OldProjectFile.AddIrDevice(apds, 1, "DVD", 2, 3);
             OldProjectFile.AddRfDevice(apds, 2, "Amp", 0x10, 0x20, 1234, new byte[] { 1, 2, 3, 4, 5 });
-            string path = OldProjectFile.Write(apds);
-            try
+            WithOldProject(apds, (form, lib) =>
             {
-                UiThread.Run(() =>
-                {
-                    Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-                    MainForm form = new MainForm();
-                    try
-                    {
-                        form.Show();
-                        ConfigToolLib lib = Field<ConfigToolLib>(form, "_cToolLib");
-                        form.GetType().GetMethod("OpenProject", Private).Invoke(form, new object[] { path });
-                        Assert.True(UiThread.WaitFor(() => Field<Control>(form, "_UCMenu").Visible, WaitMs), "the old project does not open");
-                        Assert.Equal(3, lib.DeviceList.Count);
+                Assert.Equal(3, lib.DeviceList.Count);
 
-                        Field<Button>(Field<TabBar>(form, "downloadControl"), "tabButton" + tab).PerformClick();
-                        steps(form, lib);
-                    }
-                    finally
-                    {
-                        form.GetType().GetField("_projectChanged", Private).SetValue(form, false);
-                        form.Close();
-                    }
-                });
-            }
-            finally
-            {
-                File.Delete(path);
-            }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
-        }
-
-        private static void Click(object owner, string button)
-        {
-            Field<Button>(owner, button).PerformClick();
+                ClickTab(form, tab);
+                steps(form, lib);
+            });
         }
 
         private static void ClickMenu(Control page, int button)
         {
-            Field<Button>(Field<SideMenu>(page, "subNavigation1"), "button" + button).PerformClick();
-        }
-
-        /// <summary>
-        /// Raises the control's event as the framework does (Click, DragDrop).
-        /// </summary>
-        private static void Raise(Control control, string onEvent, EventArgs args)
-        {
-            typeof(Control).GetMethod(onEvent, Private).Invoke(control, new object[] { args });
-        }
-
-        private static void Drop(Control target, object data, Point screenPoint)
-        {
-            Raise(target, "OnDragDrop", new DragEventArgs(new DataObject(data), 0, screenPoint.X, screenPoint.Y, DragDropEffects.Move, DragDropEffects.Move));
+            Click(Field<SideMenu>(page, "subNavigation1"), "button" + button);
         }
 
         /// <summary>
@@ -244,7 +196,7 @@ namespace ConfigTool.Tests
 
                 MacroListPanel list = Field<MacroListPanel>(page, "screen1");
                 ListBox macros = Field<ListBox>(list, "cbDevices");
-                InfoPanel question = (InfoPanel)typeof(InfoPanel).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                InfoPanel question = InfoPanelInstance();
                 macros.SelectedItem = macro;
                 Click(list, "bSaveAndClose");
                 Assert.True(InfoPanel.IsOpen());
@@ -270,12 +222,12 @@ namespace ConfigTool.Tests
                 MacroPanel panel = Field<MacroPanel>(Field<MacroEditor>(page, "screen3"), "macroPanel");
                 Raise(Field<Label>(Field<TitleBar>(panel, "_titleBar"), "labelInfoText"), "OnClick", EventArgs.Empty);
 
-                Field<Button>(Field<TabBar>(form, "downloadControl"), "tabButton4").PerformClick();
+                ClickTab(form, 4);
                 Assert.True(InfoPanel.IsOpen());
                 Assert.True(page.Visible);
                 Assert.False(zonesPage.Visible);
 
-                InfoPanel question = (InfoPanel)typeof(InfoPanel).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                InfoPanel question = InfoPanelInstance();
                 Click(question, "btnFirst");
                 Assert.False(InfoPanel.IsOpen());
                 Assert.True(zonesPage.Visible);
