@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the program and starts it from its output folder against the stand-in remote
-# (MR_STUB_IMAGE; a new, empty image file is a blank remote). Uses Xvfb when DISPLAY is unset.
+# (MR_STUB_IMAGE; a new, empty image file is a remote as delivered). Uses Xvfb when DISPLAY is unset.
 set -e
 cd "$(dirname "$0")"
 dotnet build 005_GUIAlbebex/GUI_Albebex.csproj -nologo -v q

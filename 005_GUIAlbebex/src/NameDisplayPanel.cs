@@ -60,6 +60,19 @@ public sealed class NameDisplayPanel : UserControl
         }
     }
 
+    /// <summary>
+    /// An empty name cannot be written, as in the program's other name boxes.
+    /// </summary>
+    private void txtName_TextChanged(object sender, EventArgs e)
+    {
+        if (txtName.Text != string.Empty)
+        {
+            btnWrite.EnableButton();
+            return;
+        }
+        btnWrite.DisableButton();
+    }
+
     protected override void Dispose(bool disposing)
     {
         if (disposing && components != null)
@@ -102,6 +115,7 @@ public sealed class NameDisplayPanel : UserControl
         txtName.Name = ResourceStrings.DecodeString(1055514208);
         txtName.Size = new System.Drawing.Size(334, 24);
         txtName.TabIndex = 3;
+        txtName.TextChanged += txtName_TextChanged;
         // btnWrite
         btnWrite.Location = new System.Drawing.Point(431, 144);
         btnWrite.Name = "btnWrite";

@@ -4,8 +4,10 @@
  *
  * The remote's memories live in the image file named by the environment variable MR_STUB_IMAGE:
  * flash (512 KiB) followed by the user page (512 bytes). Erased memory reads 0xFF, and so does
- * every byte the file does not hold (an empty file is a blank remote). MR_STUB_IMAGE unset or
- * naming no file means no remote is attached.
+ * every byte a shorter file does not hold. An empty file is a remote as delivered: its properties
+ * in the user page (version 3, the stand-in's own IDs and serial, firmware 1.22, no name, display
+ * TM024HDH29) and device tables holding no devices; the rest of the flash is erased. MR_STUB_IMAGE
+ * unset or naming no file means no remote is attached.
  *
  * Only the entry points IspBridge's wrappers call. Every int function returns 0 on success, else
  * the error code that ispGetLastError also returns. Returned strings are allocated with malloc
@@ -73,16 +75,43 @@ static uint32_t memoryOffset(void)
     return memory == MEMORY_USERPAGE ? FLASH_SIZE : 0;
 }
 
-/* Reads the whole image; bytes missing from the file stay 0xFF. 0 if no remote is attached. */
+/* The delivered remote's properties, in the user page layout the program reads (big-endian). */
+static const unsigned char deliveredProperties[] =
+{
+    0x00, 0x03,             /* user page version */
+    0x5A, 0x17,             /* manufacturer ID */
+    0x00, 0x01,             /* product ID */
+    0x00, 0x00, 0x00, 0x01, /* serial number */
+    1, 22,                  /* firmware 1.22 */
+    0x00, 0x00,             /* capabilities */
+    0x00                    /* time in cradle off; the name and the area's rest follow as zeros */
+};
+#define PROPERTIES_AREA    0x2Bu    /* user page bytes the program reads as properties */
+#define DISPLAY_INFO       0x1AFu   /* user page byte with the display code */
+#define DISPLAY_TM024HDH29 2
+#define DEVICE_CONFIG      0x7FA00u /* flash: device config version, zone count, device count, ... */
+#define DEVICE_CONFIG_SIZE 1015u
+
+/* Reads the whole image; bytes missing from the file stay 0xFF, and an empty file gives the
+ * remote as delivered. 0 if no remote is attached. */
 static int loadImage(void)
 {
     const char *name = getenv("MR_STUB_IMAGE");
     FILE *f;
+    unsigned char *userPage = image + FLASH_SIZE;
 
     if (name == NULL || (f = fopen(name, "rb")) == NULL)
         return 0;
     memset(image, 0xFF, IMAGE_SIZE);
-    fread(image, 1, IMAGE_SIZE, f);
+    if (fread(image, 1, IMAGE_SIZE, f) == 0)
+    {
+        memset(userPage, 0, PROPERTIES_AREA);
+        memcpy(userPage, deliveredProperties, sizeof deliveredProperties);
+        userPage[DISPLAY_INFO] = DISPLAY_TM024HDH29;
+        /* device config version 1; no zones, no devices (every record's type 0: empty) */
+        memset(image + DEVICE_CONFIG, 0, DEVICE_CONFIG_SIZE);
+        image[DEVICE_CONFIG + 1] = 1;
+    }
     fclose(f);
     return 1;
 }

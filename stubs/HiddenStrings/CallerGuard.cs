@@ -1,5 +1,5 @@
 // Stand-in for the obfuscator's string decoder, whose original is missing: it decodes nothing
-// and hands the text back unchanged (shared/PLAN.md, "Hidden strings and resources").
+// and hands the text back unchanged (README, "Stand-ins").
 namespace ConfigTool_Tools
 {
     internal static class CallerGuard

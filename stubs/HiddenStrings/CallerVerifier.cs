@@ -1,5 +1,5 @@
 // Stand-in for the missing half of the obfuscator's string decoder in SyviNix: it decodes
-// nothing; y returns the text's number as its placeholder (shared/PLAN.md, "Hidden strings").
+// nothing; y returns the text's number as its placeholder (README, "Stand-ins").
 internal static partial class CallerVerifier {
     [System.Flags]
     internal enum CallerKind {

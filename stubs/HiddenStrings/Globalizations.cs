@@ -1,5 +1,5 @@
 // Stand-in for MRComm's text class Globalizations, whose texts are missing: each member returns
-// its own name and decodes nothing (shared/PLAN.md, "Hidden strings and resources").
+// its own name and decodes nothing (README, "Stand-ins").
 namespace ConfigTool_MRComm
 {
     internal static class Globalizations

@@ -1,5 +1,5 @@
 // Stand-in for the obfuscator's string decoder of GUI_Albebex, whose original is missing: it decodes
-// nothing and returns the number itself as placeholder text (shared/PLAN.md, "Hidden strings and resources").
+// nothing and returns the number itself as placeholder text (README, "Stand-ins").
 using System.Globalization;
 
 internal static class ResourceStrings

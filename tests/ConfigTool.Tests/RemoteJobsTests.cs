@@ -35,7 +35,7 @@ namespace ConfigTool.Tests
             Directory.CreateDirectory(folder);
             image = Path.Combine(folder, "remote.bin");
             firmware = Path.Combine(folder, "firmware.bin");
-            File.WriteAllBytes(image, new byte[0]);
+            File.WriteAllBytes(image, Enumerable.Repeat((byte)0xFF, UserPage + 0x200).ToArray());
             Environment.SetEnvironmentVariable("MR_STUB_IMAGE", image);
             // As MainForm builds them: one firmware per display, product IDs not checked.
             harness = new LibHarness(new MRemoteIDs(new List<FirmwareToProductID>

@@ -129,10 +129,16 @@ namespace ConfigTool.Tests
             return error;
         }
 
-        [Fact]
-        public void ReadingTheRemoteShowsItsNameAndVersion()
+        /// <summary>A remote as delivered: the stand-in's empty image file.</summary>
+        private void DeliveredRemote()
         {
-            WriteRemote("Remote1");
+            File.WriteAllBytes(image, new byte[0]);
+        }
+
+        [Fact]
+        public void ReadingTheDeliveredRemoteShowsItRunningItsVersion()
+        {
+            DeliveredRemote();
             OpenMainForm();
 
             RefreshRemote();
@@ -141,33 +147,30 @@ namespace ConfigTool.Tests
             UiThread.Run(() =>
             {
                 MainPanel page = Field<MainPanel>(form, "_UCClearMemory");
-                Assert.Equal("Remote1", Field<TextBox>(Field<NameDisplayPanel>(page, "nameDisplayPanel"), "txtName").Text);
-                // The details view opens for a working remote only.
+                // The details view opens for a running remote only (firmware status AllOK).
                 Field<Button>(Field<SideMenu>(page, "sideMenu"), "button3").PerformClick();
                 DetailsView details = Field<DetailsView>(page, "detailsView");
                 Assert.True(details.Visible);
-                Assert.Equal("Remote1", Field<Label>(details, "lbInfoIDV").Text);
+                Assert.Equal(string.Empty, Field<Label>(details, "lbInfoIDV").Text);
                 string separator = (string)Gui.GetType("ResourceStrings").GetMethod("DecodeString").Invoke(null, new object[] { 1055508159 });
                 Assert.Equal("1" + separator + "22", Field<Label>(details, "lbdispensorIDV").Text);
             });
         }
 
         [Fact]
-        public void RenamingTheRemoteWritesTheNewName()
+        public void RenamingTheRemoteWritesTheNewNameButNoEmptyName()
         {
-            WriteRemote("Remote1");
+            DeliveredRemote();
             OpenMainForm();
-            // Reading the devices makes the remote's properties the project's; this remote holds
-            // no devices, so the read itself ends in an error that is left.
+            // Reading the devices makes the remote's properties the project's.
             Click("_UCRemote", "button1", page => Field<Control>(page, "panelConfirm"), "cancelButton");
-            Assert.NotNull(JobEnd(JobMs));
-            UiThread.Run(() => Field<Button>(form, "buttonCancel").PerformClick());
+            Assert.Null(JobEnd(JobMs));
 
-            UiThread.Run(() =>
-            {
-                NameDisplayPanel names = Field<NameDisplayPanel>(Field<MainPanel>(form, "_UCClearMemory"), "nameDisplayPanel");
-                Field<TextBox>(names, "txtName").Text = "Renamed";
-            });
+            NameDisplayPanel names = null;
+            UiThread.Run(() => names = Field<NameDisplayPanel>(Field<MainPanel>(form, "_UCClearMemory"), "nameDisplayPanel"));
+            UiThread.Run(() => Field<TextBox>(names, "txtName").Text = "Renamed");
+            Click("_UCClearMemory", "button1", page => Field<Control>(page, "nameDisplayPanel"), "btnWrite");
+            UiThread.Run(() => Field<TextBox>(names, "txtName").Text = string.Empty);
             Click("_UCClearMemory", "button1", page => Field<Control>(page, "nameDisplayPanel"), "btnWrite");
             RefreshRemote();
             Assert.Null(JobEnd(JobMs));
@@ -175,7 +178,7 @@ namespace ConfigTool.Tests
             // Read back as a restarted program would: its own information read.
             RefreshRemote();
             Assert.Null(JobEnd(JobMs));
-            UiThread.Run(() => Assert.Equal("Renamed", Field<TextBox>(Field<NameDisplayPanel>(Field<MainPanel>(form, "_UCClearMemory"), "nameDisplayPanel"), "txtName").Text));
+            UiThread.Run(() => Assert.Equal("Renamed", Field<TextBox>(names, "txtName").Text));
         }
 
         [Fact]
