@@ -164,7 +164,7 @@ public sealed partial class MainForm
     /// <summary>
     /// The remote's information, from a lookup or before reading or writing devices. Writing the
     /// project is offered (MainPanel2's confirm) only for a remote whose firmware the program can
-    /// work with.
+    /// work with; one without a name shows the message's prefix alone (a null message).
     /// </summary>
     private void OnRemoteInformation(LibErrorCode errorCode, MRemoteProperties properties, MRemoteIDs.Status status)
     {
@@ -175,7 +175,8 @@ public sealed partial class MainForm
         bool usable = status == MRemoteIDs.Status.AllOK || status == MRemoteIDs.Status.FirmwareUpdatePossible;
         _firmwareUpdateNeeded = status == MRemoteIDs.Status.FirmwareTooOld;
         _remoteName = _cToolLib.MRemoteGetName();
-        _UCRemote.ShowMessage(usable ? properties.Name : string.Empty);
+        string name = properties.Name == string.Empty ? null : properties.Name;
+        _UCRemote.ShowMessage(usable ? name : string.Empty);
     }
 
     /// <summary>

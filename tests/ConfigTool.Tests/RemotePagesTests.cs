@@ -182,30 +182,45 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
-        public void WritingTheProjectToANewRemoteAndReadingItBackIntoANewProject()
+        public void WritingTheProjectToTheDeliveredRemoteAndReadingItBackIntoANewProject()
         {
-            WriteRemote("Remote1");
+            DeliveredRemote();
             OpenMainForm();
             UiThread.Run(() =>
             {
                 Lib.Reset();
-                Lib.CreateRFDevice("Written RF", "RF");
+                Lib.CreateRFDevice("Beamer", "RF");
+                Lib.CreateRFDevice("Screen", "RF");
             });
-            // Writing is offered once the remote is known.
+            // Writing is offered once the remote is known, one without a name too.
             RefreshRemote();
             Assert.Null(JobEnd(JobMs));
 
             Click("_UCRemote", "button1", page => Field<Control>(page, "panelConfirm"), "confirmButton");
-            // A new remote holds no devices to merge with: the read before the write fails, and
-            // the panel's button then writes without reading.
-            Assert.NotNull(JobEnd(JobMs));
-            Retry();
             Assert.Null(JobEnd(JobMs));
 
             UiThread.Run(() => Lib.Reset());
             Click("_UCRemote", "button1", page => Field<Control>(page, "panelConfirm"), "cancelButton");
             Assert.Null(JobEnd(JobMs));
-            UiThread.Run(() => Assert.Equal(new[] { "Written RF" }, Lib.DeviceList.Select(device => device.Name).ToArray()));
+            UiThread.Run(() => Assert.Equal(new[] { "Beamer", "Screen" }, Lib.DeviceList.Select(device => device.Name).ToArray()));
+        }
+
+        [Fact]
+        public void WritingTheProjectToABlankRemoteSucceedsWhenRetriedWithoutTheRead()
+        {
+            WriteRemote("Remote1");
+            OpenMainForm();
+            UiThread.Run(() => Lib.CreateRFDevice("Written RF", "RF"));
+            RefreshRemote();
+            Assert.Null(JobEnd(JobMs));
+
+            Click("_UCRemote", "button1", page => Field<Control>(page, "panelConfirm"), "confirmButton");
+            // A blank remote's tables have no valid version: the read before the write fails, and
+            // the panel's button then writes without reading.
+            Assert.NotNull(JobEnd(JobMs));
+            Retry();
+            Assert.Null(JobEnd(JobMs));
+            Assert.Equal(1, File.ReadAllBytes(image)[0x7FA01]);
         }
 
         [Fact]
