@@ -30,8 +30,7 @@ namespace ConfigTool_Tools
             }
 
             /// <summary>
-            /// Uses object.Equals so two null keys count as equal; a null key in GetHashCode throws
-            /// instead.
+            /// Uses object.Equals so two null keys count as equal, and a null key hashes like any other.
             /// </summary>
             public bool Equals(T x, T y)
             {
@@ -40,7 +39,7 @@ namespace ConfigTool_Tools
 
             public int GetHashCode(T obj)
             {
-                return selector(obj).GetHashCode();
+                return EqualityComparer<TIdentity>.Default.GetHashCode(selector(obj));
             }
         }
     }

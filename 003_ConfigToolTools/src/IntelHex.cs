@@ -25,11 +25,11 @@ namespace ConfigTool_Tools
         private static List<string> BuildRecords(byte[] data, uint startAddress)
         {
             List<string> list = new List<string>();
-            ushort upperAddress = 0;
+            ushort upperAddress = (ushort) (startAddress >> 0x10);
             ushort lowAddress = 0;
-            // The upper 16 bits of startAddress go into the first address record; the data record
-            // offsets always start at 0.
-            list.Add(BuildExtLinearAddressLine((ushort) (startAddress >> 0x10)));
+            // The upper 16 bits of startAddress go into the first address record, and each further
+            // address record counts up from them; the data record offsets always start at 0.
+            list.Add(BuildExtLinearAddressLine(upperAddress));
             for (uint i = 0; i < data.Length; i += 0x10)
             {
                 byte[] buffer = new byte[0x10];
@@ -50,9 +50,9 @@ namespace ConfigTool_Tools
                 {
                     break;
                 }
-                // The 16-bit offset wraps to 0 after 8192 steps of 8, which triggers the next
+                // The 16-bit offset wraps to 0 after 4096 steps of 16, which triggers the next
                 // upper address record.
-                lowAddress = (ushort) (lowAddress + 8);
+                lowAddress = (ushort) (lowAddress + 0x10);
                 if (lowAddress == 0)
                 {
                     list.Add(BuildExtLinearAddressLine(++upperAddress));
@@ -164,7 +164,7 @@ namespace ConfigTool_Tools
         /// <summary>
         /// Finds the address record matching the upper 16 bits, then the first record whose address
         /// range brackets the lower 16 bits; the result may be shorter than length when the line
-        /// ends first.
+        /// ends first, and is null when the address lies in a gap after the line.
         /// </summary>
         public static byte[] GetDataFromAddress(List<string> hexfile, uint address, int length)
         {
@@ -194,6 +194,10 @@ namespace ConfigTool_Tools
                     {
                         ushort offset = (ushort) (lowAddress - GetAddress(hexfile[i]));
                         byte[] lineData = ExtractDatafield(hexfile[i]);
+                        if (offset >= lineData.Length)
+                        {
+                            return null;
+                        }
                         int count = Math.Min(lineData.Length - offset, length);
                         buffer = new byte[count];
                         Array.Copy(lineData, offset, buffer, 0, count);
@@ -434,10 +438,12 @@ namespace ConfigTool_Tools
                         address = 0;
                         break;
                     }
+                    // Start address records (03, 05) hold no data and are ignored.
                     case RecordType.EndOfFile_01:
+                    case RecordType.StartSegmentAddressRecord_03:
+                    case RecordType.StartLinearAddressRecord_05:
                         break;
 
-                    // Record types 03 and 05 reach this branch and throw.
                     default:
                         throw new Exception(
                             CallerGuard.ae("4SuSbSr6kgYFAh9MRAT40MKfeFthFoy3yHiB_unEgMrk", 190446429U) + type);
@@ -447,7 +453,7 @@ namespace ConfigTool_Tools
 
         /// <summary>
         /// Builds a flat image from startAddress, and gaps stay zero; it depends on
-        /// GetMemoryFootprint, which throws for type 03 or 05 before the loop here runs.
+        /// GetMemoryFootprint, which throws for an unknown record type before the loop here runs.
         /// </summary>
         public static byte[] GetDataOfCompleteHexfile(List<string> hexfile)
         {
@@ -481,7 +487,6 @@ namespace ConfigTool_Tools
                         upper = (uint) GetDataWord(str, 0) << 0x10;
                         break;
                     }
-                    case RecordType.StartLinearAddressRecord_05:
                     case RecordType.unknown:
                         return null;
                 }

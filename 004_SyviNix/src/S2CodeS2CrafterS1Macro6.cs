@@ -533,7 +533,7 @@ namespace SyviNix.Strukturen_auf_MR {
                     }
                 }
             }
-            for (uint pad = (uint)text.ToString().Length; pad < SIZE_IRCODE_FLASH_STRING; pad++) {
+            for (uint pad = (uint)data.Count; pad < SIZE_IRCODE_FLASH_STRING; pad++) {
                 conv.addU8(ref data, 0);
             }
             return data.ToArray();
