@@ -72,7 +72,10 @@ public sealed class DarkComboBox : ComboBox
         Brush myBrush = Brushes.White;
         // Selected item gets the lighter grey (0x99), all others the darker one (0x66).
         Color BkC = Selected ? Color.FromArgb(0x99, 0x99, 0x99) : Color.FromArgb(0x66, 0x66, 0x66);
-        e.Graphics.FillRectangle(new SolidBrush(BkC), e.Bounds);
+        using (SolidBrush bkBrush = new SolidBrush(BkC))
+        {
+            e.Graphics.FillRectangle(bkBrush, e.Bounds);
+        }
 
         // The index is -1 when there is no item to draw. In that case only the background is
         // painted.

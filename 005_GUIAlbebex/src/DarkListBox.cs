@@ -33,7 +33,10 @@ public sealed class DarkListBox : ListBox
         Brush myBrush = Brushes.White;
         // Selected row is lighter grey (0x99), other rows darker (0x66).
         Color BkC = Selected ? Color.FromArgb(0x99, 0x99, 0x99) : Color.FromArgb(0x66, 0x66, 0x66);
-        e.Graphics.FillRectangle(new SolidBrush(BkC), e.Bounds);
+        using (SolidBrush bkBrush = new SolidBrush(BkC))
+        {
+            e.Graphics.FillRectangle(bkBrush, e.Bounds);
+        }
 
         // The index is -1 when the list has nothing to draw. Text is drawn only for a real item.
         if (e.Index > -1 && Items.Count > 0)

@@ -166,12 +166,12 @@ public sealed class DeviceForm: BasePanel
     {
         if (this.deviceListBox.SelectedIndex != -1)
         {
-            // Setting the text runs NameTextBox_TextChanged first; the enables below run after it
-            // and so have the last word on the rename button.
+            // Setting the text runs NameTextBox_TextChanged only when the text changes, so its rule
+            // is applied once more below: rename stays disabled for an empty name.
             this.nameTextBox.Text = ((DeviceBase)this.deviceListBox.SelectedItem).Name;
             this.activateButton.EnableButton();
             this.selectButton.EnableButton();
-            this.renameButton.EnableButton();
+            this.NameTextBox_TextChanged(this.nameTextBox, EventArgs.Empty);
         }
         else
         {

@@ -170,12 +170,14 @@ public sealed class DevicePanel : BasePanel
 				OnChildChanged();
 
 				// The view switches come after Visible is set, so they override the device list
-				// that OnVisibleChanged selects when the panel becomes visible. The flag was
-				// already cleared above, so that handler does not skip the list.
+				// and its side menu item that OnVisibleChanged selects when the panel becomes
+				// visible. The flag was already cleared above, so that handler does not skip the
+				// list.
 				this.Visible = true;
 				deviceMapping.Visible = true;
 				deviceSelection.Visible = false;
 				deviceInfo.Visible = false;
+				sideMenu.SelectMenuButton(SideMenu.MenuItem.MenuButton3);
 			}
 		}
 		else

@@ -76,6 +76,11 @@ public sealed class GradientTextPanel : Panel
     private void UpdateLayout()
     {
         // Gradient runs from the start colour at the top to the end colour at the current height.
+        // The brush of the previous layout is released first.
+        if (gradientBrush != null)
+        {
+            gradientBrush.Dispose();
+        }
         gradientBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, Height), gradientStartColor, gradientEndColor);
         Graphics g = CreateGraphics();
         textSize = g.MeasureString(GetText(), Font);
@@ -119,7 +124,10 @@ public sealed class GradientTextPanel : Panel
     public void SetBorderWidth(float e)
     {
         borderWidth = e;
-        // Both pens are rebuilt with the new width. Their colours stay fixed.
+        // Both pens are rebuilt with the new width, and the old ones released. Their colours stay
+        // fixed.
+        borderPen.Dispose();
+        hoverBorderPen.Dispose();
         borderPen = new Pen(Color.White, borderWidth);
         hoverBorderPen = new Pen(Color.FromArgb(48, 165, 240), borderWidth);
         Refresh();
@@ -164,6 +172,7 @@ public sealed class GradientTextPanel : Panel
     protected override void OnTextChanged(EventArgs e)
     {
         UpdateLayout();
+        Refresh();
         base.OnTextChanged(e);
     }
     protected override void OnFontChanged(EventArgs e)

@@ -248,6 +248,8 @@ public sealed class MacroPanel : Panel
                 // the device index for the remaining steps.
                 _macroDevice.DeleteItem(i);
                 this.Controls.Remove(step);
+                // Released once the step's own selection event, which called this, has returned.
+                BeginInvoke(new MethodInvoker(step.Dispose));
                 _steps.RemoveAt(i);
                 MovePlusSignDown();
                 break;
@@ -289,7 +291,12 @@ public sealed class MacroPanel : Panel
             }
         }
         _macroDevice = macroDevice;
-        // Old panels are dropped. CreateNewPanel below rebuilds _steps in device order.
+        // Old panels are released and dropped. CreateNewPanel below rebuilds _steps in device
+        // order.
+        foreach (MacroStep step in _steps)
+        {
+            step.Dispose();
+        }
         _steps.Clear();
 
         int amount = _macroDevice.GetItemCount();

@@ -184,6 +184,12 @@ public sealed partial class ProgressPanel : UserControl
         {
             components.Dispose();
         }
+        // Both timers stop with the panel, so no tick reaches its disposed controls.
+        if (disposing)
+        {
+            _timer.Dispose();
+            _timerCounterProgBar.Dispose();
+        }
         base.Dispose(disposing);
     }
 

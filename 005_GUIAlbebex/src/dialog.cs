@@ -44,10 +44,12 @@ public sealed class GradientProgressBar : ProgressBar
 				{
 					requiredRegion.Width = 1;
 				}
-				var brush = new System.Drawing.Drawing2D.LinearGradientBrush(requiredRegion, System.Drawing.Color.White, System.Drawing.Color.FromArgb(48, 165, 240), System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-				// The origin (2,2) matches the inflated brush rectangle, so the vertical gradient
-				// runs from white at the top of the fill to blue at its bottom.
-				graphics.FillRectangle(brush, 2, 2, requiredRegion.Width, requiredRegion.Height);
+				using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(requiredRegion, System.Drawing.Color.White, System.Drawing.Color.FromArgb(48, 165, 240), System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+				{
+					// The origin (2,2) matches the inflated brush rectangle, so the vertical gradient
+					// runs from white at the top of the fill to blue at its bottom.
+					graphics.FillRectangle(brush, 2, 2, requiredRegion.Width, requiredRegion.Height);
+				}
 				e.Graphics.DrawImage(image, 0, 0);
 			}
 		}
