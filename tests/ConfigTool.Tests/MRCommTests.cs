@@ -63,17 +63,18 @@ namespace ConfigTool.Tests
                 Comm.OnWriteIrCodeAddresses += (e, s) => answers.Add(new object[] { "WriteIrCodeAddresses", e });
                 Comm.OnWriteIrCodes += (e, s) => answers.Add(new object[] { "WriteIrCodes", e });
                 Comm.OnEraseFlash += (e, s) => answers.Add(new object[] { "EraseFlash", e });
+                Comm.OnDeleteTemplates += (e, s) => answers.Add(new object[] { "DeleteTemplates", e });
                 Comm.OnWriteFirmware += (e, s, current, size) => { if (e != MRComm.CommError.Pending) answers.Add(new object[] { "WriteFirmware", e }); };
             }
 
-            /// <summary>Sends the command and returns the data of the expected event after checking its name and NoError.</summary>
-            public object[] Do(Action<MRComm> command, string expectedEvent)
+            /// <summary>Sends the command and returns the data of the expected event after checking its name and error (NoError unless given).</summary>
+            public object[] Do(Action<MRComm> command, string expectedEvent, MRComm.CommError expectedError = MRComm.CommError.NoError)
             {
                 command(Comm);
                 Assert.True(answers.TryTake(out object[] answer, Bound), "no answer to " + expectedEvent);
                 Assert.Equal(expectedEvent, answer[0]);
                 if (answer.Length > 1)
-                    Assert.Equal(MRComm.CommError.NoError, answer[1]);
+                    Assert.Equal(expectedError, answer[1]);
                 return answer;
             }
 
@@ -128,7 +129,7 @@ namespace ConfigTool.Tests
             using (var remote = new Remote(folder))
             {
                 Assert.Equal(MRComm.CommError.NoError, remote.Open());
-                remote.Do(c => c.WriteUserpage(userpage, 3), "WriteUserpage");
+                remote.Do(c => c.WriteUserpage(userpage, 0x1A), "WriteUserpage");
                 remote.Do(c => c.WriteAPDInfo(apdInfo), "WriteAPDInfo");
                 remote.Do(c => c.WriteAPDKeys(apdKeys), "WriteApdKeys");
                 remote.Do(c => c.WriteAPDRemappedKeys(remapped), "WriteApdRemappedKeys");
@@ -136,14 +137,14 @@ namespace ConfigTool.Tests
                 remote.Do(c => c.WriteIRCodes(irCodes), "WriteIrCodes");
                 object[] page = remote.Do(c => c.ReadUserpage(), "ReadUserpage");
                 Assert.Equal(userpage, (byte[])page[2]);
-                Assert.Equal(new byte[] { 3 }, (byte[])page[3]);
+                Assert.Equal(new byte[] { 0x1A }, (byte[])page[3]);
             }
             using (var remote = new Remote(folder))
             {
                 Assert.Equal(MRComm.CommError.NoError, remote.Open());
                 object[] page = remote.Do(c => c.ReadUserpage(), "ReadUserpage");
                 Assert.Equal(userpage, (byte[])page[2]);
-                Assert.Equal(new byte[] { 3 }, (byte[])page[3]);
+                Assert.Equal(new byte[] { 0x1A }, (byte[])page[3]);
                 Assert.Equal(apdInfo, (byte[])remote.Do(c => c.ReadAPDInfo(), "ReadAPDInfo")[2]);
                 Assert.Equal(apdKeys, (byte[])remote.Do(c => c.ReadAPDKeys(), "ReadAPDKeys")[2]);
                 Assert.Equal(remapped, (byte[])remote.Do(c => c.ReadAPDRemappedKeys(), "ReadAPDRemappedKeys")[2]);
@@ -200,12 +201,45 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
-        public void CloseRaisesOnClose()
+        public void CloseRaisesOnCloseAndEndsTheLinkUntilTheNextOpen()
         {
             using (var remote = new Remote(folder))
             {
                 Assert.Equal(MRComm.CommError.NoError, remote.Open());
                 remote.Do(c => c.Close(), "Close");
+                remote.Do(c => c.ReadUserpage(), "ReadUserpage", MRComm.CommError.NotOpened);
+                Assert.Equal(MRComm.CommError.NoError, remote.Open());
+                remote.Do(c => c.ReadUserpage(), "ReadUserpage");
+            }
+        }
+
+        [Fact]
+        public void DeleteTemplatesReportsAWriteThatFailed()
+        {
+            using (var remote = new Remote(folder))
+            {
+                Assert.Equal(MRComm.CommError.NoError, remote.Open());
+                remote.Do(c => c.DeleteTemplates(), "DeleteTemplates");
+                // The remote is unplugged.
+                File.Delete(image);
+                remote.Do(c => c.DeleteTemplates(), "DeleteTemplates", MRComm.CommError.FlipError);
+            }
+        }
+
+        [Fact]
+        public void EverySubscriberHearsTheEventAndOneThatThrowsStopsNoLaterCommand()
+        {
+            using (var remote = new Remote(folder))
+            {
+                var opened = new BlockingCollection<MRComm.CommError>();
+                remote.Comm.OnOpen += (e, s) => { if (e != MRComm.CommError.Pending) opened.Add(e); };
+                Assert.Equal(MRComm.CommError.NoError, remote.Open());
+                Assert.True(opened.TryTake(out MRComm.CommError error, Bound), "the second subscriber heard nothing");
+                Assert.Equal(MRComm.CommError.NoError, error);
+
+                remote.Comm.OnReadAPDInfo += (e, s, d) => { throw new InvalidOperationException(); };
+                remote.Do(c => c.ReadAPDInfo(), "ReadAPDInfo");
+                remote.Do(c => c.ReadAPDKeys(), "ReadAPDKeys");
             }
         }
     }

@@ -253,17 +253,15 @@ namespace ConfigTool_MRComm
         #region Events
         public event OnOpenDel OnOpen;
         /// <summary>
-        /// Each helper calls its event through BeginInvoke and waits with EndInvoke, so subscribers
-        /// run on a pool thread while the worker thread blocks until they return; an exception from
-        /// a subscriber comes back through EndInvoke on the worker thread. BeginInvoke works only
-        /// with a single subscriber attached.
+        /// Each helper calls its event directly on the worker thread, so every subscriber runs in
+        /// turn and the worker goes on when they have returned; an exception from a subscriber
+        /// ends only the current command (see _ThreadLoop).
         /// </summary>
         private void _ErrorEvent(CommError ErrorCode, string errorString)
         {
             if (this.OnOpen != null)
             {
-                var asyncResult = OnOpen.BeginInvoke(ErrorCode, errorString, null, null);
-                OnOpen.EndInvoke(asyncResult);
+                OnOpen(ErrorCode, errorString);
             }
         }
         public event OnCloseDel OnClose;
@@ -271,8 +269,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnClose != null)
             {
-                var asyncResult = OnClose.BeginInvoke(null, null);
-                OnClose.EndInvoke(asyncResult);
+                OnClose();
             }
         }
         
@@ -281,8 +278,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnReadUserpage != null)
             {
-                var asyncResult = OnReadUserpage.BeginInvoke(ErrorCode, errorString, dataUserPage, dataUserpageDisplay, null, null);
-                OnReadUserpage.EndInvoke(asyncResult);
+                OnReadUserpage(ErrorCode, errorString, dataUserPage, dataUserpageDisplay);
             }
         }
         public event OnReadAPDInfoDel OnReadAPDInfo;
@@ -290,8 +286,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnReadAPDInfo != null)
             {
-                var asyncResult = OnReadAPDInfo.BeginInvoke(ErrorCode, errorString, data, null, null);
-                OnReadAPDInfo.EndInvoke(asyncResult);
+                OnReadAPDInfo(ErrorCode, errorString, data);
             }
         }
         public event OnReadIRCodeAddressesDel OnReadIRCodeAddresses;
@@ -299,8 +294,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnReadIRCodeAddresses != null)
             {
-                var asyncResult = OnReadIRCodeAddresses.BeginInvoke(ErrorCode, errorString, data, null, null);
-                OnReadIRCodeAddresses.EndInvoke(asyncResult);
+                OnReadIRCodeAddresses(ErrorCode, errorString, data);
             }
         }
         public event OnReadAPDKeysDel OnReadAPDKeys;
@@ -308,8 +302,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnReadAPDKeys != null)
             {
-                var asyncResult = OnReadAPDKeys.BeginInvoke(ErrorCode, errorString, data, null, null);
-                OnReadAPDKeys.EndInvoke(asyncResult);
+                OnReadAPDKeys(ErrorCode, errorString, data);
             }
         }
         public event OnReadAPDRemappedKeysDel OnReadAPDRemappedKeys;
@@ -317,8 +310,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnReadAPDRemappedKeys != null)
             {
-                var asyncResult = OnReadAPDRemappedKeys.BeginInvoke(ErrorCode, errorString, data, null, null);
-                OnReadAPDRemappedKeys.EndInvoke(asyncResult);
+                OnReadAPDRemappedKeys(ErrorCode, errorString, data);
             }
         }
         public event OnReadIRCodesDel OnReadIRCodes;
@@ -326,8 +318,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnReadIRCodes != null)
             {
-                var asyncResult = OnReadIRCodes.BeginInvoke(ErrorCode, errorString, data, null, null);
-                OnReadIRCodes.EndInvoke(asyncResult);
+                OnReadIRCodes(ErrorCode, errorString, data);
             }
         }
         public event OnDeleteTemplatesDel OnDeleteTemplates;
@@ -338,8 +329,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnDeleteTemplates != null)
             {
-                var asyncResult = OnDeleteTemplates.BeginInvoke(ErrorCode, errorString, null, null);
-                OnDeleteTemplates.EndInvoke(asyncResult);
+                OnDeleteTemplates(ErrorCode, errorString);
             }
         }
         public event OnWriteAPDInfoDel OnWriteAPDInfo;
@@ -347,8 +337,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnWriteAPDInfo != null)
             {
-                var asyncResult = OnWriteAPDInfo.BeginInvoke(ErrorCode, errorString, null, null);
-                OnWriteAPDInfo.EndInvoke(asyncResult);
+                OnWriteAPDInfo(ErrorCode, errorString);
             }
         }
         public event OnWriteIrCodeAddressesDel OnWriteIrCodeAddresses;
@@ -356,8 +345,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnWriteIrCodeAddresses != null)
             {
-                var asyncResult = OnWriteIrCodeAddresses.BeginInvoke(ErrorCode, errorString, null, null);
-                OnWriteIrCodeAddresses.EndInvoke(asyncResult);
+                OnWriteIrCodeAddresses(ErrorCode, errorString);
             }
         }
         public event OnWriteIrCodesDel OnWriteIrCodes;
@@ -365,8 +353,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnWriteIrCodes != null)
             {
-                var asyncResult = OnWriteIrCodes.BeginInvoke(ErrorCode, errorString, null, null);
-                OnWriteIrCodes.EndInvoke(asyncResult);
+                OnWriteIrCodes(ErrorCode, errorString);
             }
         }
         public event OnWriteApdKeysDel OnWriteApdKeys;
@@ -374,8 +361,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnWriteApdKeys != null)
             {
-                var asyncResult = OnWriteApdKeys.BeginInvoke(ErrorCode, errorString, null, null);
-                OnWriteApdKeys.EndInvoke(asyncResult);
+                OnWriteApdKeys(ErrorCode, errorString);
             }
         }
         public event OnWriteApdRemappedKeysDel OnWriteApdRemappedKeys;
@@ -383,8 +369,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnWriteApdRemappedKeys != null)
             {
-                var asyncResult = OnWriteApdRemappedKeys.BeginInvoke(ErrorCode, errorString, null, null);
-                OnWriteApdRemappedKeys.EndInvoke(asyncResult);
+                OnWriteApdRemappedKeys(ErrorCode, errorString);
             }
         }
         public event OnEraseFlashDel OnEraseFlash;
@@ -392,8 +377,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnEraseFlash != null)
             {
-                var asyncResult = OnEraseFlash.BeginInvoke(ErrorCode, errorString, null, null);
-                OnEraseFlash.EndInvoke(asyncResult);
+                OnEraseFlash(ErrorCode, errorString);
             }
         }
         public event OnWriteFirmwareDel OnWriteFirmware;
@@ -401,8 +385,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnWriteFirmware != null)
             {
-                var asyncResult = OnWriteFirmware.BeginInvoke(ErrorCode, errorString, current, size, null, null);
-                OnWriteFirmware.EndInvoke(asyncResult);
+                OnWriteFirmware(ErrorCode, errorString, current, size);
             }
         }
         public event OnWriteUserpageDel OnWriteUserpage;
@@ -410,8 +393,7 @@ namespace ConfigTool_MRComm
         {
             if (this.OnWriteUserpage != null)
             {
-                var asyncResult = OnWriteUserpage.BeginInvoke(ErrorCode, errorString, null, null);
-                OnWriteUserpage.EndInvoke(asyncResult);
+                OnWriteUserpage(ErrorCode, errorString);
             }
         }
 
@@ -728,9 +710,7 @@ namespace ConfigTool_MRComm
             }
 
             string userpageStr = Tools.ByteArrayToString(userpage);
-            // The display byte is formatted as a decimal number, unlike the other regions, which
-            // go through Tools.ByteArrayToString.
-            string userpageDisplayInfoStr = string.Format("{0}", (byte)displayInfo);
+            string userpageDisplayInfoStr = Tools.ByteArrayToString(new byte[] { displayInfo });
 
 
             lock (_syncObject)
@@ -986,9 +966,9 @@ namespace ConfigTool_MRComm
 
             string searchScope = "root\\CIMV2";
             string searchStr = "SELECT * FROM Win32_USBHub";
-            // The device must match both the vendor/product prefix and this complete DeviceID, so
-            // the same device on another USB port or hub path is not accepted.
-            string searchStr2 = "USB\\VID_16C0&PID_05DF\\6&2F229096&0&2";
+            // The device is matched by its vendor/product id alone, so it is found on any USB port,
+            // hub or PC.
+            string searchStr2 = "USB\\VID_16C0&PID_05DF";
             bool found = false;
 
             do
@@ -999,11 +979,9 @@ namespace ConfigTool_MRComm
                 {
                     foreach (PropertyData iPropertie in iManagementObject.Properties)
                     {
-                        // vidFound is never reset between hub objects, so once any earlier object
-                        // matched the prefix, a later exact DeviceID match is enough.
-                        if (iPropertie.Name == "DeviceID" && ((string)iPropertie.Value).StartsWith("USB\\VID_16C0&PID_05DF"))
+                        if (iPropertie.Name == "DeviceID" && ((string)iPropertie.Value).StartsWith(searchStr2))
                             vidFound = true;
-                        if ((iPropertie.Name == "DeviceID") && ((string)iPropertie.Value == searchStr2) && vidFound)
+                        if (vidFound)
                         {
                             found = true;
                             MyDebug.WriteLine("\t\tdevice found");
@@ -1049,8 +1027,8 @@ namespace ConfigTool_MRComm
             #region Flip-Javaprozess starten
 
             IspBridge.FlipStatus func;
-            // Flip is started only on the first successful open; later Open calls skip straight to
-            // ConnectDevice because _PollFlipFinished stays true, even after Close.
+            // Flip is started only when it is not running; later Open calls skip straight to
+            // ConnectDevice until Close stops Flip and resets _PollFlipFinished.
             if (!_PollFlipFinished)
             {
                 do
@@ -1323,9 +1301,7 @@ namespace ConfigTool_MRComm
             //schreibe die Templates
             _Write(IspBridge.FlipMemoryArea.Flash, StartAddress_TemplateArea, EndAddress_TemplateArea, iSB.ToString());
             MyDebug.WriteLine("\t\tTemplates Write: " + _LastErrorCode + ", " + _LastErrorString);
-            // OnDeleteTemplates always receives NoError and an empty text, whatever _LastErrorCode
-            // the template write produced.
-            _WriteProjektOnDevice(CommError.NoError, string.Empty);
+            _WriteProjektOnDevice(_LastErrorCode, _LastErrorString);
         }
 
         /// <summary>
@@ -1423,67 +1399,75 @@ namespace ConfigTool_MRComm
                     if (!callMeLoop)
                         return;
 
-                    switch (method)
+                    // An exception of an event subscriber ends only this command, not the thread.
+                    try
                     {
-                        case FlipCommand.NULL:
-                            // With nothing queued the loop sleeps 30 ms, so a new command waits at
-                            // most about that long before it starts.
-                            Thread.Sleep(30);
-                            break;
-                        case FlipCommand.PollFlip:
-                            MyDebug.WriteLine("_PollFlip");
-                            _PollFlip();
-                            break;
-                        case FlipCommand.Userpage_Read:
-                            _ReadUserpage();
-                            break;
-                        case FlipCommand.APDInfo_Read:
-                            _ReadAPDInfo();
-                            break;
-                        case FlipCommand.IRCodeAdresses_Read:
-                            _ReadIRCodeAdresses();
-                            break;
-                        case FlipCommand.IRCodes_Read:
-                            _ReadIRCodes();
-                            break;
-                        case FlipCommand.APDKeys_Read:
-                            _ReadAPDKeys();
-                            break;
-                        case FlipCommand.APDRemappedKeys_Read:
-                            _ReadAPDRemappedKeys();
-                            break;
-                        case FlipCommand.APDInfo_Write:
-                            _WriteAPDInfo();
-                            break;
-                        case FlipCommand.IRCodeAdresses_Write:
-                            _WriteIRCodeAddresses();
-                            break;
-                        case FlipCommand.IRCodes_Write:
-                            _WriteIRCodes();
-                            break;
-                        case FlipCommand.APDKeys_Write:
-                            _WriteAPDKeys();
-                            break;
-                        case FlipCommand.APDRemappedKeys_Write:
-                            _WriteAPDRemappedKeys();
-                            break;
-                        case FlipCommand.EraseFlash:
-                            _EraseFlash();
-                            break;
-                        case FlipCommand.Userpage_Write:
-                            _Userpage_Write();
-                            break;
-                        case FlipCommand.DeleteTemplates:
-                            _DeleteTemplates();
-                            break;
-                        case FlipCommand.StopFlip:
-                            MyDebug.WriteLine("_StopFlip");
-                            _Close();
-                            break;
-                        case FlipCommand.WriteFirmware:
-                            MyDebug.WriteLine("_WriteFirmware");
-                            _WriteFirmware();
-                            break;
+                        switch (method)
+                        {
+                            case FlipCommand.NULL:
+                                // With nothing queued the loop sleeps 30 ms, so a new command waits at
+                                // most about that long before it starts.
+                                Thread.Sleep(30);
+                                break;
+                            case FlipCommand.PollFlip:
+                                MyDebug.WriteLine("_PollFlip");
+                                _PollFlip();
+                                break;
+                            case FlipCommand.Userpage_Read:
+                                _ReadUserpage();
+                                break;
+                            case FlipCommand.APDInfo_Read:
+                                _ReadAPDInfo();
+                                break;
+                            case FlipCommand.IRCodeAdresses_Read:
+                                _ReadIRCodeAdresses();
+                                break;
+                            case FlipCommand.IRCodes_Read:
+                                _ReadIRCodes();
+                                break;
+                            case FlipCommand.APDKeys_Read:
+                                _ReadAPDKeys();
+                                break;
+                            case FlipCommand.APDRemappedKeys_Read:
+                                _ReadAPDRemappedKeys();
+                                break;
+                            case FlipCommand.APDInfo_Write:
+                                _WriteAPDInfo();
+                                break;
+                            case FlipCommand.IRCodeAdresses_Write:
+                                _WriteIRCodeAddresses();
+                                break;
+                            case FlipCommand.IRCodes_Write:
+                                _WriteIRCodes();
+                                break;
+                            case FlipCommand.APDKeys_Write:
+                                _WriteAPDKeys();
+                                break;
+                            case FlipCommand.APDRemappedKeys_Write:
+                                _WriteAPDRemappedKeys();
+                                break;
+                            case FlipCommand.EraseFlash:
+                                _EraseFlash();
+                                break;
+                            case FlipCommand.Userpage_Write:
+                                _Userpage_Write();
+                                break;
+                            case FlipCommand.DeleteTemplates:
+                                _DeleteTemplates();
+                                break;
+                            case FlipCommand.StopFlip:
+                                MyDebug.WriteLine("_StopFlip");
+                                _Close();
+                                break;
+                            case FlipCommand.WriteFirmware:
+                                MyDebug.WriteLine("_WriteFirmware");
+                                _WriteFirmware();
+                                break;
+                        }
+                    }
+                    catch (Exception iException)
+                    {
+                        MyDebug.WriteLine(method + ": " + iException.Message);
                     }
                 }
             }
@@ -1623,11 +1607,14 @@ namespace ConfigTool_MRComm
 
         private void _Close()
         {
-            // Flip is stopped only when the link was fully opened; OnClose is raised only when
-            // closing the options returns OK.
+            // Flip is stopped only when the link was fully opened; then the link counts as closed and
+            // the next Open starts Flip again. OnClose is raised only when closing the options
+            // returns OK.
             if (_CommunicationOpened)
             {
                 flipModule.StopFlip();
+                _CommunicationOpened = false;
+                _PollFlipFinished = false;
             }
             if (_Options.Close() != ProgrammerOptions.RegistryStatus.OK)
             {
