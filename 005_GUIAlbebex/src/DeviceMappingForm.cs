@@ -39,8 +39,8 @@ public sealed partial class DeviceMappingForm : BasePanel
 
     MappingMode _mappingMode = MappingMode.Add;
     /// <summary>
-    /// False while there are unapplied mappings and the apply button is enabled. True after apply,
-    /// or when there is no mix device.
+    /// False while there are unapplied mappings, even while an empty name keeps apply disabled.
+    /// True after apply, or when there is no mix device.
     /// </summary>
     bool _commitAllowed = true;
 
@@ -281,7 +281,8 @@ public sealed partial class DeviceMappingForm : BasePanel
         pnlTargetRFSlot.AssignBlueKeys(keyList);
         if (_mixDevice.GetMappedMRKeys().Count > 0)
         {
-            btnReset.EnableButton();
+            // Apply also needs a name, as chk_NextButton checks.
+            chk_NextButton();
             _commitAllowed = false;
         }
     }
@@ -550,6 +551,12 @@ public sealed partial class DeviceMappingForm : BasePanel
 
     private void OnMappingSet(object sender, MRKeyValue sourceMRKey, MRKeyValue receiverMRKey)
     {
+        // Ignored until both a base remote and an IR device are chosen.
+        if (_mixDevice == null || selectedIR == null)
+        {
+            return;
+        }
+
         // The function is looked up by the key dropped from the IR panel, on the IR device
         // currently chosen.
         string function = selectedIR.GetFunction(receiverMRKey);
@@ -582,7 +589,7 @@ public sealed partial class DeviceMappingForm : BasePanel
             pnlTargetRFSlot.AssignBlueKeys(keyList);
             if (_mixDevice.GetMappedMRKeys().Count > 0)
             {
-                btnReset.EnableButton();
+                chk_NextButton();
                 _commitAllowed = false;
             }
         }

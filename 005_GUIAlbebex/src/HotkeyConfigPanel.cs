@@ -55,7 +55,10 @@ public sealed partial class HotkeyConfigPanel : BasePanel {
         ListBoxDevice.Items.Clear();
         ListBoxDevice.Items.AddRange(AllDevice.ToArray());  
 
+        // Clearing the items raises no SelectedIndexChanged, so the zone shown before is dropped
+        // here; without zones none stays selected.
         comboBoxZone.Items.Clear();
+        mSelectedZone = null;
         comboBoxZone.Items.AddRange(AllZone.ToArray());
 
         if (comboBoxZone.Items.Count > 0) {
@@ -118,6 +121,10 @@ public sealed partial class HotkeyConfigPanel : BasePanel {
             hotkey = 3;
         }
         else {
+            return;
+        }
+        // Without a selected zone there is no slot to set.
+        if (mSelectedZone == null) {
             return;
         }
 
@@ -207,7 +214,10 @@ public sealed partial class HotkeyConfigPanel : BasePanel {
                 return;
             }
 
-            // An empty slot cannot be dragged.
+            // An empty slot cannot be dragged, nor any slot while no zone is selected.
+            if (mSelectedZone == null) {
+                return;
+            }
             device = mSelectedZone.GetHotkeyDevice(hotkey);
             if (device == null) {
                 return;

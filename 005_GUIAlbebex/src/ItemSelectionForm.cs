@@ -362,8 +362,9 @@ public sealed class ItemSelectionForm : BasePanel
     void Handle_select_variantListSelectedIndexChanged(object sender, EventArgs e)
     {
 
-        // OK is enabled only while a variant is selected and no warning is shown.
-        if (this.listVariants.SelectedIndex != -1 && this._warningvisible == false) {
+        // OK is enabled only while a variant and a type are selected and no warning is shown; the
+        // placeholder model's type entry is never selected.
+        if (this.listVariants.SelectedIndex != -1 && this.listFWTypes.SelectedIndex != -1 && this._warningvisible == false) {
             this.button_Ok.EnableButton();
         } else {
             this.button_Ok.DisableButton();

@@ -56,8 +56,9 @@ public sealed partial class KeyMappingPanel : BasePanel {
     private string editLabelText = string.Empty;
     private PanelMode panelMode = PanelMode.Create;
     /// <summary>
-    /// Set to false whenever the save button is enabled and back to true after a save or when there
-    /// is no mix device. Callers read it through IsSaveEnabled.
+    /// Set to false whenever the save button is enabled or a mapping is made, even while an empty
+    /// name keeps the button disabled, and back to true after a save or when there is no mix
+    /// device. Callers read it through IsSaveEnabled.
     /// </summary>
     private bool saveEnabled = true;
     
@@ -268,9 +269,9 @@ public sealed partial class KeyMappingPanel : BasePanel {
         this.sourceKeyPanel.ClearSelection();
         this.sourceKeyPanel.SelectAssignedKeys(this.mixDevice.GetMappedMRKeys());
         this.sourceKeyPanel.AssignBlueKeys(keysList);
-        // Unlike UpdateSaveButtonState, this does not check the name.
+        // Save also needs a name, as UpdateSaveButtonState checks.
         if ((this.mixDevice.GetMappedMRKeys().Count > 0)) {
-            this.saveButton.EnableButton();
+            this.UpdateSaveButtonState();
             this.saveEnabled = false;
         }
     }
@@ -486,9 +487,13 @@ public sealed partial class KeyMappingPanel : BasePanel {
     }
     
     /// <summary>
-    /// Relies on both targetDevice and mixDevice being set; neither is checked here.
+    /// Relies on targetDevice being set, whose keys the target panel shows. Without a base device,
+    /// and so without mixDevice, the drop is ignored, as device drops are.
     /// </summary>
     private void OnSourceKeyDropped(object sender, MRKeyValue key, MRKeyValue droppedKey) {
+        if ((this.mixDevice == null)) {
+            return;
+        }
         string functionName = this.targetDevice.GetFunction(droppedKey);
         this.mixDevice.SetMapping(key, this.targetDevice, functionName);
         this.RefreshMappedKeys();
@@ -532,7 +537,7 @@ public sealed partial class KeyMappingPanel : BasePanel {
             this.sourceKeyPanel.SelectAssignedKeys(this.mixDevice.GetMappedMRKeys());
             this.sourceKeyPanel.AssignBlueKeys(keysList);
             if ((this.mixDevice.GetMappedMRKeys().Count > 0)) {
-                this.saveButton.EnableButton();
+                this.UpdateSaveButtonState();
                 this.saveEnabled = false;
             }
         }

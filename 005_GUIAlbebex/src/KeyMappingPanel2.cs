@@ -455,10 +455,11 @@ public sealed partial class KeyMappingPanel2 : BasePanel
 	//captures drop event
 	private void OnListDragDrop(object value1, DragEventArgs value2)
 	{
-		// Only KeyValueContext data is handled, and its key is deleted from the mapping. This path
-		// leaves changesSaved unchanged.
+		// Only KeyValueContext data is handled, and its key is deleted from the mapping, which
+		// marks the panel unsaved as a drop onto a key does.
 		if (value2.Data.GetDataPresent(typeof(KeyValueContext)))
 		{
+			changesSaved = false;
 			RaiseHandler();
 			KeyValueContext returnvalue = (KeyValueContext)value2.Data.GetData(typeof(KeyValueContext));
 			irDevice.DeleteMRKey(returnvalue.KeyValue);

@@ -353,8 +353,8 @@ public sealed class MacroEditor : BasePanel
 		{
 			flag = false;
 		}
-		// A name of exactly one character blocks saving.
-		if (this.tbMacroName.Text.Length == 1)
+		// An empty name, or one of exactly one character, blocks saving.
+		if (this.tbMacroName.Text.Length <= 1)
 		{
 			flag = false;
 		}

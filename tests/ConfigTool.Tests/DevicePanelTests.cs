@@ -105,11 +105,15 @@ namespace ConfigTool.Tests
             OldProjectFile.AddIrDevice(apds, 1, "TV", 0, 1);
             // A macro that sends TV's Key 00 once.
             OldProjectFile.AddMacro(apds, 2, "Macro", 1, 0x01, 0, 1, 0, 0xFF);
+            // A second remote with a mix of its own.
+            OldProjectFile.AddRfDevice(apds, 3, "Remote 2", 4, 5, 6, new byte[] { 6, 7, 8, 9, 10 });
+            OldProjectFile.AddIrMix(apds, 4, "Other", 3, 5, 1, 0);
             WithProjectFile(apds, path => WithDevicePage(path, (page, lib) =>
             {
-                RFDevice rf = lib.DeviceList.OfType<RFDevice>().Single();
+                RFDevice rf = lib.DeviceList.OfType<RFDevice>().Single(d => d.Name == "Remote");
                 IRDevice tv = lib.DeviceList.OfType<IRDevice>().Single();
                 MacroDevice macro = lib.DeviceList.OfType<MacroDevice>().Single();
+                RFMixDevice other = lib.DeviceList.OfType<RFMixDevice>().Single();
 
                 Click(Field<SideMenu>(page, "sideMenu"), "button3");
                 DeviceMappingForm mapping = Field<DeviceMappingForm>(page, "deviceMapping");
@@ -117,16 +121,24 @@ namespace ConfigTool.Tests
                 ComboBox targets = Field<ComboBox>(mapping, "cmbTargetRF");
                 RemoteControlPanel rfKeys = Field<RemoteControlPanel>(mapping, "pnlTargetRFSlot");
                 RemoteControlPanel irKeys = Field<RemoteControlPanel>(mapping, "pnlMRKeys");
-                Field<ComboBox>(mapping, "cmbBaseDevice").SelectedItem = rf;
+                // A key dropped before the remote is chosen is ignored; without a name Apply adds
+                // nothing.
+                TextBox name = Field<TextBox>(mapping, "txtDevice");
+                name.Text = string.Empty;
                 targets.SelectedItem = tv;
+                Drop(rfKeys, MRKeyValue.KEY_13, Context("KeyValueContext", "KeyValue", irKeys, MRKeyValue.KEY_01));
+                Field<ComboBox>(mapping, "cmbBaseDevice").SelectedItem = rf;
                 Drop(rfKeys, MRKeyValue.KEY_10, Context("KeyValueContext", "KeyValue", irKeys, MRKeyValue.KEY_00));
+                Click(mapping, "btnReset");
                 targets.SelectedIndex = targets.Items.Count - 1;
                 Drop(rfKeys, MRKeyValue.KEY_11, Context("DeviceContext", "Device", Field<ListBox>(mapping, "cmbBaseMacro"), macro));
-                Field<TextBox>(mapping, "txtDevice").Text = "Mix";
+                Click(mapping, "btnReset");
+                Assert.Same(other, lib.DeviceList.OfType<RFMixDevice>().Single());
+                name.Text = "Mix";
                 Click(mapping, "btnReset");
 
-                Assert.True(UiThread.WaitFor(() => lib.DeviceList.OfType<RFMixDevice>().Any(), WaitMs), "the mix device is not added");
-                RFMixDevice mix = lib.DeviceList.OfType<RFMixDevice>().Single();
+                Assert.True(UiThread.WaitFor(() => lib.DeviceList.OfType<RFMixDevice>().Count() == 2, WaitMs), "the mix device is not added");
+                RFMixDevice mix = lib.DeviceList.OfType<RFMixDevice>().Single(d => d.Name == "Mix");
                 Assert.Equal("Mix", mix.Name);
                 Assert.Same(rf, mix.BaseDevice);
                 Assert.Equal(Tuple.Create<DeviceBase, string>(tv, tv.GetFunction(MRKeyValue.KEY_00)), mix.GetFunction(MRKeyValue.KEY_10));
@@ -143,11 +155,16 @@ namespace ConfigTool.Tests
                 Drop(rfKeys, MRKeyValue.KEY_12, Context("KeyValueContext", "KeyValue", irKeys, MRKeyValue.KEY_01));
                 Click(mapping, "btnReset");
 
-                RFMixDevice edited = lib.DeviceList.OfType<RFMixDevice>().Single();
+                RFMixDevice edited = lib.DeviceList.OfType<RFMixDevice>().Single(d => d.Name == "Mix");
                 Assert.NotSame(mix, edited);
                 Assert.Equal(new List<MRKeyValue> { MRKeyValue.KEY_10, MRKeyValue.KEY_11, MRKeyValue.KEY_12 }, edited.GetMappedMRKeys().OrderBy(k => k).ToList());
                 Assert.Equal(tv.GetFunction(MRKeyValue.KEY_01), edited.GetFunction(MRKeyValue.KEY_12).Item2);
                 Assert.Same(macro, edited.GetFunction(MRKeyValue.KEY_11).Item1);
+
+                // Opening the other remote's mix leaves the mix just applied on its own remote.
+                Field<ListBox>(selection, "deviceListBox").SelectedItem = other;
+                Click(selection, "chooseButton");
+                Assert.Same(rf, edited.BaseDevice);
             }));
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ConfigTool_Lib;
@@ -104,6 +105,17 @@ namespace ConfigTool.Tests
                 Assert.Equal(newFunction, tv.GetFunction(MRKeyValue.KEY_00));
                 Assert.DoesNotContain(lib.DeviceList.OfType<IRMixDevice>(), mix => mix.GetFunction(MRKeyValue.KEY_05).Item2 == oldFunction);
                 Assert.True(devices.Visible);
+
+                // Key 01 dragged back onto the function list is a change too: leaving asks first.
+                Field<ListBox>(devices, "deviceListBox").SelectedItem = tv;
+                Field<Button>(devices, "selectButton").PerformClick();
+                object key = Activator.CreateInstance(GuiHarness.Gui.GetType("KeyValueContext"), true);
+                key.GetType().GetField("KeyValue").SetValue(key, MRKeyValue.KEY_01);
+                Drop(Field<ListBox>(keys, "lbx_Mapping"), key, Point.Empty);
+                ClickMenu(page, 3);
+                Assert.True(InfoPanel.IsOpen(), "no question before the change is dropped");
+                Click(InfoPanelInstance(), "btnSecond");
+                Assert.True(keys.Visible);
             });
         }
 
@@ -114,15 +126,21 @@ namespace ConfigTool.Tests
             {
                 ClickMenu(page, 4);
                 KeyMappingPanel mixPanel = Field<KeyMappingPanel>(page, "mixMapping");
-                Field<ComboBox>(mixPanel, "baseDeviceComboBox").SelectedIndex = 0;
-                Field<ComboBox>(mixPanel, "targetDeviceComboBox").SelectedIndex = 1;
-                Field<TextBox>(mixPanel, "nameTextBox").Text = "TV+DVD";
-
-                // DVD's keys dragged from the target panel onto TV's keys.
                 RemoteControlPanel source = Field<RemoteControlPanel>(mixPanel, "sourceKeyPanel");
+                TextBox name = Field<TextBox>(mixPanel, "nameTextBox");
+                Button save = Field<Button>(mixPanel, "saveButton");
+                // DVD's keys dragged from the target panel onto TV's keys: one dropped before TV is
+                // chosen is ignored, and without a name Save adds nothing.
+                Field<ComboBox>(mixPanel, "targetDeviceComboBox").SelectedIndex = 1;
+                CallPrivate(mixPanel, "OnSourceKeyDropped", source, MRKeyValue.KEY_04, MRKeyValue.KEY_02);
+                Field<ComboBox>(mixPanel, "baseDeviceComboBox").SelectedIndex = 0;
+                name.Text = string.Empty;
                 CallPrivate(mixPanel, "OnSourceKeyDropped", source, MRKeyValue.KEY_00, MRKeyValue.KEY_02);
+                save.PerformClick();
+                Assert.Single(lib.DeviceList.OfType<IRMixDevice>());
+                name.Text = "TV+DVD";
                 CallPrivate(mixPanel, "OnSourceKeyDropped", source, MRKeyValue.KEY_01, MRKeyValue.KEY_03);
-                Field<Button>(mixPanel, "saveButton").PerformClick();
+                save.PerformClick();
 
                 Assert.True(UiThread.WaitFor(() => lib.DeviceList.Any(d => d.Name == "TV+DVD"), WaitMs), "the mix is not added");
                 IRMixDevice created = (IRMixDevice)lib.DeviceList.Single(d => d.Name == "TV+DVD");
@@ -130,6 +148,7 @@ namespace ConfigTool.Tests
                 Assert.Equal("TV", created.BaseDevice.Name);
                 Assert.Equal(Tuple.Create<DeviceBase, string>(dvd, dvd.GetFunction(MRKeyValue.KEY_02)), created.GetFunction(MRKeyValue.KEY_00));
                 Assert.Equal(Tuple.Create<DeviceBase, string>(dvd, dvd.GetFunction(MRKeyValue.KEY_03)), created.GetFunction(MRKeyValue.KEY_01));
+                Assert.Equal(2, created.GetMappedMRKeys().Count);
             });
         }
 

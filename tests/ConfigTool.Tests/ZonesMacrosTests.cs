@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using ConfigTool_Lib;
 using ConfigTool_Lib.Device;
 using ConfigTool_Lib.Keys;
+using ConfigTool_Lib.Zone;
 using GUI_Albebex.PanelMacro;
 using SyviNix;
 using Xunit;
@@ -110,6 +111,21 @@ namespace ConfigTool.Tests
                 Click(selection, "btnChange");
                 Assert.Equal(new[] { "Lounge", defaultZone }, lib.Zones.Select(z => z.Name));
                 Assert.Equal(2, zones.Items.Count);
+
+                // With every zone deleted the hotkey view has none: a device dropped onto a slot
+                // and a slot dragged are ignored.
+                ZoneInfo lounge = lib.Zones[0];
+                for (int i = 0; i < 2; i++)
+                {
+                    zones.SelectedIndex = 0;
+                    Click(selection, "btnChange");
+                }
+                Assert.Empty(lib.Zones);
+                ClickMenu(page, 1);
+                Drop(Field<Label>(hotkeys, "P2select_1"), DeviceDrag(2, amp), Point.Empty);
+                Assert.Null(lounge.GetHotkeyDevice(2));
+                Raise(p1, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Raise(p1, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 40, 5, 0));
             });
         }
 
@@ -162,8 +178,14 @@ namespace ConfigTool.Tests
                 macros.SelectedItem = macro;
                 Click(list, "bTest");
                 Assert.True(editor.Visible);
-                Assert.Equal("Movie", Field<TextBox>(editor, "tbMacroName").Text);
+                TextBox macroName = Field<TextBox>(editor, "tbMacroName");
+                Assert.Equal("Movie", macroName.Text);
                 Assert.Equal(2, panel.GetStepCount());
+                // Without a name the macro is not saved.
+                macroName.Text = string.Empty;
+                Click(editor, "btCreateMacro");
+                Assert.True(editor.Visible);
+                macroName.Text = "Movie";
                 Click(editor, "btCreateMacro");
                 // The edited copy replaces the macro in place.
                 Assert.True(list.Visible);
