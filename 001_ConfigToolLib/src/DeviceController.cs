@@ -161,9 +161,10 @@ internal sealed class DeviceController
 	/// </summary>
 	private void collectSendDataProgress(LibErrorCode libErrorCode, int fileIndex, int totalOfFiles)
 	{
-		if (this.progressHandler != null)
+		DeviceController.ProgressHandler handler = this.progressHandler;
+		if (handler != null)
 		{
-			this.progressHandler(libErrorCode, fileIndex, totalOfFiles);
+			handler(libErrorCode, fileIndex, totalOfFiles);
 		}
 	}
 	/// <summary>
@@ -444,8 +445,7 @@ internal sealed class DeviceController
 		try
 		{
 			MyDebug.WriteLine("ConfigTool_Lib : OpenProject()");
-			// This stream is closed only on the success path. An exception thrown while
-			// deserializing leaves it to the finalizer.
+			// The reader closes this stream when it is disposed, also when deserializing throws.
 			FileStream fileStream = new FileStream(projectFile, FileMode.Open, FileAccess.Read);
 			XmlSerializer xmlSerializer = new XmlSerializer(typeof(Project));
 			XmlReaderSettings xmlReaderSettings = new XmlReaderSettings();
@@ -453,6 +453,7 @@ internal sealed class DeviceController
 			// entities.
 			xmlReaderSettings.DtdProcessing = DtdProcessing.Prohibit;
 			xmlReaderSettings.XmlResolver = null;
+			xmlReaderSettings.CloseInput = true;
 			using (XmlReader xmlReader = XmlReader.Create(fileStream, xmlReaderSettings))
 			{
 				this.project = (Project)xmlSerializer.Deserialize(xmlReader);
@@ -610,11 +611,13 @@ internal sealed class DeviceController
 	{
 		try
 		{
-			FileStream fileStream = new FileStream(firmwarePath, FileMode.Open, FileAccess.Read);
-			this.firmware = new byte[fileStream.Length];
-			// A single Read call is assumed to fill the buffer. Any failure is reported as
-			// FileError with 0%.
-			fileStream.Read(this.firmware, 0, (int)fileStream.Length);
+			using (FileStream fileStream = new FileStream(firmwarePath, FileMode.Open, FileAccess.Read))
+			{
+				this.firmware = new byte[fileStream.Length];
+				// A single Read call is assumed to fill the buffer. Any failure is reported as
+				// FileError with 0%.
+				fileStream.Read(this.firmware, 0, (int)fileStream.Length);
+			}
 			if (eraseOnly)
 			{
 				this.mrComm.EraseFlash();
@@ -1545,7 +1548,7 @@ internal sealed class DeviceController
 		this.addresses = new uint[24, 65];
 		this.keyRemaps = new byte[24, 64];
 		this.apdKeys = new byte[24, 64];
-		this.deviceConfig = new byte[1014];
+		this.deviceConfig = new byte[1015];
 		for (int i = 0; i < 24; i++)
 		{
 			for (int j = 0; j < 64; j++)
@@ -2008,10 +2011,18 @@ internal sealed class DeviceController
 			return;
 		}
 		// A successful erase goes on to write the loaded firmware. Without a loaded image it ends
-		// as Unknown.
+		// as Unknown; an image too short for the flash ends as FileError, as in FlashFirmware.
 		if (this.firmware != null)
 		{
-			this.mrComm.WriteFirmware(this.firmware);
+			try
+			{
+				this.mrComm.WriteFirmware(this.firmware);
+			}
+			catch (Exception ex)
+			{
+				MyDebug.WriteLine("ConfigTool_Lib : WriteFirmware() : " + ex.Message);
+				this.collectFirmwareProgress(LibErrorCode.FileError, false, 0);
+			}
 			return;
 		}
 		this.collectFirmwareProgress(LibErrorCode.Unknown, false, 0);

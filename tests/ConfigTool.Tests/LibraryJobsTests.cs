@@ -141,8 +141,11 @@ namespace ConfigTool.Tests
             Assert.False(Lib.MaxDevicesReached());
             AddRf("RF");
             Assert.True(Lib.MaxDevicesReached());
+            LibErrorCode refused = LibErrorCode.NoError;
+            Lib.DeviceAdded += (e, device) => refused = e;
             AddRf("One too many");
             Assert.Null(added.Last());
+            Assert.Equal(LibErrorCode.NoFreeZoneLeft, refused);
             Assert.Equal(24, Lib.DeviceList.Count);
         }
 
@@ -185,21 +188,26 @@ namespace ConfigTool.Tests
             Lib.AddDevice(macro);
             var tvMix = new IRMixDevice("TV mix", tv);
             tvMix.SetMapping(MRKeyValue.KEY_05, macro);
+            tvMix.SetMapping(MRKeyValue.KEY_06, tv, "Mute");
             Lib.AddDevice(tvMix);
             var ampMix = new RFMixDevice("Amp mix", amp);
             ampMix.SetMapping(MRKeyValue.KEY_06, tv, "Mute");
             Lib.AddDevice(ampMix);
             RFDevice other = AddRf("Other");
+            var emptyMix = new IRMixDevice("Empty mix", tv);
+            Lib.AddDevice(emptyMix);
+            var emptyRfMix = new RFMixDevice("Empty RF mix", amp);
+            Lib.AddDevice(emptyRfMix);
 
-            Assert.Equal(new DeviceBase[] { macro, tvMix, ampMix }, Lib.AffectedByDeleting(tv));
-            Assert.Equal(new DeviceBase[] { macro, ampMix }, Lib.AffectedByDeleting(amp));
+            Assert.Equal(new DeviceBase[] { macro, tvMix, ampMix, emptyMix }, Lib.AffectedByDeleting(tv));
+            Assert.Equal(new DeviceBase[] { macro, ampMix, emptyRfMix }, Lib.AffectedByDeleting(amp));
             Assert.Equal(new DeviceBase[] { tvMix }, Lib.AffectedByDeleting(macro));
             Assert.Empty(Lib.AffectedByDeleting(other));
 
             Lib.RemoveDevice(amp);
 
-            Assert.Equal(new DeviceBase[] { tv, macro, tvMix, other }, Lib.DeviceList);
-            Assert.Equal(new[] { 0, 1, 2, 3 }, Lib.DeviceList.Select(d => d.APDIndex));
+            Assert.Equal(new DeviceBase[] { tv, macro, tvMix, other, emptyMix }, Lib.DeviceList);
+            Assert.Equal(new[] { 0, 1, 2, 3, 4 }, Lib.DeviceList.Select(d => d.APDIndex));
             Assert.Equal(new[] { "IR TV Power x1 +0" }, Steps(macro));
         }
 
@@ -389,6 +397,14 @@ namespace ConfigTool.Tests
             Assert.True(macro.TooLong());
             Assert.False(macro.GenerateMacro(out row, out remap));
             Assert.Equal(65, row.Length);
+        }
+
+        [Fact]
+        public void DisposeRightAfterConstructionStopsTheWorker()
+        {
+            var lib = new ConfigToolLib(new System.Threading.SynchronizationContext(), AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar),
+                ui.Folder, Path.Combine(ui.Folder, "db1.sqlite"), Path.Combine(ui.Folder, "db2.sqlite"), null, 0);
+            lib.Dispose();
         }
 
         [Fact]

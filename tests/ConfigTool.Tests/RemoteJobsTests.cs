@@ -133,6 +133,28 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
+        public void FirmwareStatusComparesTheWholeVersionWithTheFirmwareOfTheRemotesDisplay()
+        {
+            // As MainForm builds them: the 8 MB remote's firmware first, then the 32 MB one's,
+            // which here accepts versions from 1.11 on.
+            lib.MRemoteIDs = new MRemoteIDs(new List<FirmwareToProductID>
+            {
+                new FirmwareToProductID(MRemoteProperties.MRDisplay.LCD_TM024HDH29, 0xFFFF, firmware, "1.22", "1.22"),
+                new FirmwareToProductID(MRemoteProperties.MRDisplay.LCD_RK024FH225, 0xFFFF, firmware, "2.11", "1.11"),
+            });
+            var statuses = new List<MRemoteIDs.Status>();
+            lib.OnGetMRemoteInformation += (e, p, s) => statuses.Add(s);
+            foreach (byte major in new byte[] { 2, 1 })
+            {
+                Attach(new MRemoteProperties(0x1234, 0x0042, 1, 3, major, 11, 0, false, "Remote"), 3);
+                int count = statuses.Count;
+                lib.MRemoteUploadRemotePropertiesA();
+                harness.RunUntil(() => statuses.Count > count, "MRemoteUploadRemotePropertiesA");
+            }
+            Assert.Equal(new[] { MRemoteIDs.Status.AllOK, MRemoteIDs.Status.FirmwareUpdatePossible }, statuses.ToArray());
+        }
+
+        [Fact]
         public void DevicesAndZonesWrittenToTheRemoteAreReadBackIntoAnEmptyProject()
         {
             Attach(new MRemoteProperties(0x1234, 0x0042, 1, 3, 1, 2, 0, false, "Remote"), 3);
@@ -234,12 +256,16 @@ namespace ConfigTool.Tests
         }
 
         [Fact]
-        public void FirmwareUpdateWithoutTheFirmwareFileEndsInFileNotFoundFW()
+        public void FirmwareUpdateWithoutTheFirmwareFileEndsInFileNotFoundFWAndWithAShortOneInFileError()
         {
             Attach(new MRemoteProperties(0x1234, 0x0042, 77, 3, 1, 1, 0, false, "Living room"), 3);
             var updates = new List<Tuple<LibErrorCode, int>>();
             lib.OnUpdateFirmware += (e, p) => updates.Add(Tuple.Create(e, p));
             Assert.Equal(LibErrorCode.FileNotFoundFW, Progress(updates, () => lib.MRemoteUpdateFirmwareA(false), "MRemoteUpdateFirmwareA").Item1);
+            File.WriteAllBytes(firmware, new byte[0x8000]);
+            updates.Clear();
+            lib.MRemoteUpdateFirmwareA(true);
+            harness.RunUntil(() => updates.Any(e => e.Item1 == LibErrorCode.FileError), "MRemoteUpdateFirmwareA(true)");
         }
 
         [Fact]

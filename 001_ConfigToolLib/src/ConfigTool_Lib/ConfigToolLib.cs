@@ -207,10 +207,8 @@ namespace ConfigTool_Lib
             {
                 this.ViewContext.Post(delegate
                 {
-                    // NoError is always passed on here, whatever ErrorCode is, so a failed add
-                    // reaches subscribers as NoError with a null device.
                     if (DeviceAdded != null)
-                        DeviceAdded(LibErrorCode.NoError, NewDevice);
+                        DeviceAdded(ErrorCode, NewDevice);
                 }, null);
             }
         }
@@ -448,11 +446,8 @@ namespace ConfigTool_Lib
         /// </summary>
         public void Dispose()
         {
-            // The handler is disconnected and released before the worker is told to stop. The
-            // handler is only created on the worker thread, so Dispose called right after
-            // construction can meet a null handler.
-            this.handler.Disconnect();
-            this.handler.ReleaseComm();
+            // The worker is told to stop first. The handler is only created on the worker thread,
+            // so it is disconnected and released after the worker has ended, if it exists by then.
             lock (syncRoot)
             {
                 actionRun = false;
@@ -473,6 +468,11 @@ namespace ConfigTool_Lib
                 {
 
                 }
+            }
+            if (this.handler != null)
+            {
+                this.handler.Disconnect();
+                this.handler.ReleaseComm();
             }
         }
 
@@ -1816,8 +1816,8 @@ namespace ConfigTool_Lib
                 bool run = true;
                 List<object> par = new List<object>();
                 // The database context and device controller are created on this thread, so they
-                // do not exist until the first pass of the loop. Dispose and SaveProject use the
-                // handler without a null check.
+                // do not exist until the first pass of the loop. SaveProject uses the handler
+                // without a null check.
                 this.ioService = new DatabaseContext(filePathBase, filePathMacros, IRPauseCorrectMS);
                 this.deviceList.RemoveAll();
 

@@ -26,6 +26,8 @@ namespace ConfigTool_Lib
         public FirmwareToProductID(MRemoteProperties.MRDisplay Display, UInt16 ProductID, string Firmware, string FWCurrent, string FWMinimum)
         {
             this.Firmware = Firmware;
+            this.FWCurrent = FWCurrent;
+            this.FWMinimum = FWMinimum;
             this.ProductID = ProductID;
             this.Display = Display;
             // The single-pass loop only groups the parsing and never repeats.

@@ -124,10 +124,12 @@ namespace ConfigTool_Lib
             }
             FirmwareToProductID fwId;
             // A wildcard entry takes precedence over an exact product match. This can only happen
-            // when checks are off, because the check above rejects it otherwise.
+            // when checks are off, because the check above rejects it otherwise. Among wildcard
+            // entries the one for the remote's display is taken, as for the firmware update; a
+            // display without its own entry (unknown) takes the first.
             if (fwToProdId.Any(f => f.ProductID == 0xffff))
             {
-                fwId = fwToProdId.Find(f => f.ProductID == 0xffff);
+                fwId = fwToProdId.Find(f => f.ProductID == 0xffff && f.Display == Display) ?? fwToProdId.Find(f => f.ProductID == 0xffff);
             }
             else
             {
@@ -165,8 +167,8 @@ namespace ConfigTool_Lib
             }
             else
 
-                //minor ist OK, somit ist die firmware gut bis auf weiteres
-                if (FWMinor == fwId.FWCurrentMinor)
+                //major und minor sind aktuell, somit ist die firmware gut bis auf weiteres
+                if (FWMajor == fwId.FWCurrentMajor && FWMinor == fwId.FWCurrentMinor)
                 {
                     return Status.AllOK;
                 }

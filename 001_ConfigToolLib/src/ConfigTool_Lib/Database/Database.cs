@@ -64,17 +64,28 @@ namespace ConfigTool_Lib.Database
                 ConfigTool_Tools.MyDebug.WriteLine(StringLookup.fg(-2096332452) + exception.Message);
             }
             DataTable table = null;
-            if (reader != null)
+            try
             {
-                table = new DataTable();
-                // The table goes into a DataSet with constraints off so that Load accepts rows
-                // that would break keys or nullability inferred from the reader.
-                DataSet set = new DataSet();
-                set.Tables.Add(table);
-                set.EnforceConstraints = false;
-                table.Load(reader);
+                if (reader != null)
+                {
+                    table = new DataTable();
+                    // The table goes into a DataSet with constraints off so that Load accepts rows
+                    // that would break keys or nullability inferred from the reader.
+                    DataSet set = new DataSet();
+                    set.Tables.Add(table);
+                    set.EnforceConstraints = false;
+                    table.Load(reader);
+                }
             }
-            this.m_dbConnection.Close();
+            finally
+            {
+                // Reader and connection are closed also when Load throws.
+                if (reader != null)
+                {
+                    reader.Dispose();
+                }
+                this.m_dbConnection.Close();
+            }
             return table;
         }
 

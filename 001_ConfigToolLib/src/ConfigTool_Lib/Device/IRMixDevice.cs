@@ -305,8 +305,7 @@ namespace ConfigTool_Lib.Device
 
         /// <summary>
         /// Deleting the base device always counts as affecting this device. Otherwise the result is
-        /// true only when no mapped command points to a device other than the given one. This
-        /// includes the case where there are no mapped commands at all.
+        /// true when a mapped command points to the given device.
         /// </summary>
         public override bool AffectedByDeletingDevice(DeviceBase device)
         {
@@ -318,14 +317,14 @@ namespace ConfigTool_Lib.Device
                 if (command is MRIRCommand)
                 {
                     MRIRCommand mrirCommand = (MRIRCommand)command;
-                    if (mrirCommand.MappedFunction != null && !mrirCommand.MappedFunction.Device.Equals((object)device))
+                    if (mrirCommand.MappedFunction != null && mrirCommand.MappedFunction.Device.Equals((object)device))
                     {
                         flag = true;
                         break;
                     }
                 }
             }
-            return !flag;
+            return flag;
         }
 
         public override void DeleteDependenciesToDevice(DeviceBase device)

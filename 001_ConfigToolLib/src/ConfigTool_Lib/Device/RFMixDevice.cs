@@ -292,9 +292,8 @@ namespace ConfigTool_Lib.Device
         }
 
         /// <summary>
-        /// This is true when the base device is deleted. It is also true when no mapping points to
-        /// a device other than the one being deleted, which includes the case of having no mappings
-        /// at all.
+        /// This is true when the base device is deleted. It is also true when a mapping points to
+        /// the device being deleted.
         /// </summary>
         public override bool AffectedByDeletingDevice(DeviceBase device)
         {
@@ -310,14 +309,14 @@ namespace ConfigTool_Lib.Device
                 {
                     MRIRCommand d = (MRIRCommand)c;
                     if ((d.MappedFunction != null) &&
-                        (!d.MappedFunction.Device.Equals(device)))
+                        (d.MappedFunction.Device.Equals(device)))
                     {
                         ok = true;
                         break;
                     }
                 }
             }
-            return !ok;
+            return ok;
         }
 
         

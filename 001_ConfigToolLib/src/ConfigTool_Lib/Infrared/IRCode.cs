@@ -153,7 +153,7 @@ namespace ConfigTool_Lib.Infrared
 						float iVal = oneOnce * dSingleUSMicroseconds;
 						if (iVal > minGuardPause)
 						{
-							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Once' array element: {0} (time {1} us)", oneOnce, dSingleUSMicroseconds);
+							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Once' array element: {0} (time {1} us)", oneOnce, iVal);
 						}
 						onceMS += (uint)iVal;
 					}
@@ -163,7 +163,7 @@ namespace ConfigTool_Lib.Infrared
 						float iVal = oneRepeat * dSingleUSMicroseconds;
 						if (iVal > minGuardPause)
 						{
-							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Repeat' array element: {0} (time {1} us)", oneRepeat, dSingleUSMicroseconds);
+							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Repeat' array element: {0} (time {1} us)", oneRepeat, iVal);
 						}
 						repeatMS += (uint)iVal;
 					}
@@ -172,7 +172,7 @@ namespace ConfigTool_Lib.Infrared
 						float iVal = oneOnce * dSingleUSMicroseconds;
 						if (iVal > minGuardPause)
 						{
-							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Once Toggle' array element: {0} (time {1} us)", oneOnce, dSingleUSMicroseconds);
+							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Once Toggle' array element: {0} (time {1} us)", oneOnce, iVal);
 						}
 						onceToggleMS += (uint)iVal;
 					}
@@ -182,7 +182,7 @@ namespace ConfigTool_Lib.Infrared
 						float iVal = oneRepeat * dSingleUSMicroseconds;
 						if (iVal > minGuardPause)
 						{
-							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Repeat Toggle' array element: {0} (time {1} us)", oneRepeat, dSingleUSMicroseconds);
+							throw new LibException(LibErrorCode.IR_IS_TIMING_ERROR, "Wrong code timing found! In 'Repeat Toggle' array element: {0} (time {1} us)", oneRepeat, iVal);
 						}
 						repeatToggleMS += (uint)iVal;
 					}

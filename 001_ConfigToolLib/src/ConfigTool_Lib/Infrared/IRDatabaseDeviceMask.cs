@@ -50,9 +50,10 @@ namespace ConfigTool_Lib.Infrared
 						try
 						{
 							XmlSerializer seria = new XmlSerializer(typeof(DeviceMask));
-							XmlReader reader = XmlReader.Create(oneFile.FullName);
-							this.deviceMask = (DeviceMask)seria.Deserialize(reader);
-							reader.Close();
+							using (XmlReader reader = XmlReader.Create(oneFile.FullName))
+							{
+								this.deviceMask = (DeviceMask)seria.Deserialize(reader);
+							}
 						}
 						catch (Exception)
 						{

@@ -204,10 +204,10 @@ namespace ConfigTool_Lib.Keys
 			try
 			{
 				XmlSerializer xmlSerializer = new XmlSerializer(typeof(IRKeymap));
-				XmlReader xmlReader = XmlReader.Create(filename);
-				IRKeymap result = (IRKeymap)xmlSerializer.Deserialize(xmlReader);
-				xmlReader.Close();
-				return result;
+				using (XmlReader xmlReader = XmlReader.Create(filename))
+				{
+					return (IRKeymap)xmlSerializer.Deserialize(xmlReader);
+				}
 			}
 			catch (Exception e)
 			{
@@ -225,10 +225,10 @@ namespace ConfigTool_Lib.Keys
 			try
 			{
 				XmlSerializer xmlSerializer = new XmlSerializer(typeof(MacroKeymap));
-				XmlReader xmlReader = XmlReader.Create(filename);
-				MacroKeymap result = (MacroKeymap)xmlSerializer.Deserialize(xmlReader);
-				xmlReader.Close();
-				return result;
+				using (XmlReader xmlReader = XmlReader.Create(filename))
+				{
+					return (MacroKeymap)xmlSerializer.Deserialize(xmlReader);
+				}
 			}
 			catch (Exception e)
 			{
