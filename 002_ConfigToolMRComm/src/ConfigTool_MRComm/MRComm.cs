@@ -974,14 +974,11 @@ namespace ConfigTool_MRComm
             do
             {
                 usbSearcher = new ManagementObjectSearcher(searchScope, searchStr);
-                bool vidFound = false;
                 foreach (ManagementObject iManagementObject in usbSearcher.Get())
                 {
                     foreach (PropertyData iPropertie in iManagementObject.Properties)
                     {
                         if (iPropertie.Name == "DeviceID" && ((string)iPropertie.Value).StartsWith(searchStr2))
-                            vidFound = true;
-                        if (vidFound)
                         {
                             found = true;
                             MyDebug.WriteLine("\t\tdevice found");
